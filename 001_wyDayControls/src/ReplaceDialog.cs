@@ -199,6 +199,8 @@ namespace wyDay.Controls
 
 			SetupReplaceOptions();
 
+			// The dialog is shown again for later conflicts, so an earlier answer is cleared.
+			DialogResult = ReplaceResult.None;
 			base.ShowDialog(owner);
 
 			//someone clicked the little 'x' at the top

@@ -10,7 +10,7 @@ namespace wyDay.Controls
 
     public static class Tools
     {
-        public static void SetRedraw(Control control, bool setRedraw)
+        public static void SetRedraw(this Control control, bool setRedraw)
         {
             // Reading Handle creates the window if needed. Every call with false must be paired
             // with a later call with true, or the control stops repainting.
@@ -844,6 +844,10 @@ namespace wyDay.Controls
 
         protected override void OnResize(EventArgs e)
         {
+            // The base lays out the buttons first, so the check below sees the new place of the
+            // all-tabs button.
+            base.OnResize(e);
+
             // The arrows appear once the last tab's right edge reaches the all-tabs button. Left >
             // 0 skips this check until layout has placed that button.
             if(Tabs.Count > 0 && btnAllTabs.Left > 0)
@@ -853,8 +857,6 @@ namespace wyDay.Controls
                 else
                     btnArrowEnd.Visible = btnArrowStart.Visible = false;
             }
-
-            base.OnResize(e);
         }
 
         private delegate void MoveTabDelegate(int xMove);
