@@ -283,7 +283,7 @@ namespace wyDay.Controls
             int height2 = 0;
 
             if (ItemizedDescription)
-                height2 = m_FileRect.Bottom;
+                height2 = Math.Max(m_FileRect.Bottom, m_FilenameRect.Bottom);
             else
                 height2 = descripRect.Bottom;
 

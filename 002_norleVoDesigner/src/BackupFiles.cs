@@ -45,7 +45,7 @@ namespace norleVo.Designer
         {
             ErrorItems.Clear();
 
-            BackupError backupErrors = BackupError.NoError;
+            BackupError backupErrors = BackupError.NoErrors;
 
             foreach (BackupInfo fInfo in BackupInfos)
             {
@@ -62,8 +62,8 @@ namespace norleVo.Designer
                             }
                             catch (Exception e)
                             {
-                                ErrorItems.Add(new ErrorItem("The backup folder couldn't be created to backup " + Path.GetFileName(fInfo.PathOld) + ": " + e.Message, ErrorType.Error,
-                                    PagesLocation.FileFolderTypeSelect, null));
+                                ErrorItems.Add(new ErrorItem("The backup folder couldn't be created to backup " + Path.GetFileName(fInfo.PathOld) + ": " + e.Message,
+                                    1, 1, null));
 
                                 backupErrors |= BackupError.GenericError;
                                 fInfo.ErrorOccurred = BackupError.GenericError;
@@ -80,8 +80,8 @@ namespace norleVo.Designer
                         }
                         catch (Exception e)
                         {
-                            ErrorItems.Add(new ErrorItem("File failed to backup " + Path.GetFileName(fInfo.PathOld) + ": " + e.Message, ErrorType.Error,
-                                PagesLocation.FileFolderTypeSelect, null));
+                            ErrorItems.Add(new ErrorItem("File failed to backup " + Path.GetFileName(fInfo.PathOld) + ": " + e.Message,
+                                1, 1, null));
 
                             backupErrors |= BackupError.GenericError;
                             fInfo.ErrorOccurred = BackupError.GenericError;

@@ -730,7 +730,7 @@ namespace norleVo.Designer
         private int CompareRegChanges(RegChange reg1, RegChange reg2)
         {
             // Returning 0 means both changes occupy the same node. That is why a RemoveKey
-            // replaces a CreateKey in the same key, and why Add and RemoveValue with the same
+            // replaces a CreateKey in the same key, and why CreateValue and RemoveValue with the same
             // value name replace each other.
             if (reg1.RegOperation == reg2.RegOperation)
             {
@@ -743,8 +743,8 @@ namespace norleVo.Designer
                 return 0;
 
             //Create value and remove value are processed at the same time (at the key level)
-            if ((reg1.RegOperation == RegOperations.Add && reg2.RegOperation == RegOperations.RemoveValue) ||
-                (reg2.RegOperation == RegOperations.Add && reg1.RegOperation == RegOperations.RemoveValue))
+            if ((reg1.RegOperation == RegOperations.CreateValue && reg2.RegOperation == RegOperations.RemoveValue) ||
+                (reg2.RegOperation == RegOperations.CreateValue && reg1.RegOperation == RegOperations.RemoveValue))
             {
                 if (string.Compare(reg1.ValueName, reg2.ValueName, true) == 0)
                     return 0;
@@ -803,7 +803,7 @@ namespace norleVo.Designer
             else
                 result = ParentProject.ParseText(regMod.ValueName, this);
 
-            if (regMod.RegOperation == RegOperations.Add)
+            if (regMod.RegOperation == RegOperations.CreateValue)
             {
                 if (regMod.RegValueKind == RegistryValueKind.MultiString ||
                     regMod.RegValueKind == RegistryValueKind.String)

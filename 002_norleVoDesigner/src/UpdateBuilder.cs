@@ -4,7 +4,7 @@ using System.Threading;
 using System.Windows.Forms;
 using System.IO;
 using ICSharpCode.SharpZipLib.Zip;
-using ICSharpCode.SharpZipLib.Checksums;
+using ICSharpCode.SharpZipLib.Checksum;
 using System.Collections;
 using norleVo.Common;
 using System.Runtime.InteropServices;
@@ -207,7 +207,7 @@ namespace norleVo.Designer
         {
             try
             {
-                Sender.BeginInvoke(SenderDelegate, 100, false, "Creating server file");
+                Sender.BeginInvoke(SenderDelegate, 100, false, "Creating server file", null);
 
                 //generate file stats
                 for (int z = 0; z < UpdatesFilenames.Length; z++)
@@ -287,7 +287,7 @@ namespace norleVo.Designer
             {
                 count = zSrcStream.Read(buffer, 0, buffer.Length);
                 sourceBytes += count;
-                zCheckSum.Update(buffer, 0, count);
+                zCheckSum.Update(new ArraySegment<byte>(buffer, 0, count));
 
             } while (!canceled && count > 0);
 
@@ -711,7 +711,7 @@ namespace norleVo.Designer
                 catch (Exception) { }
             }
 
-            Sender.BeginInvoke(SenderDelegate, 100, true, "Update & server files built successfully"); //(obj, 100percent, done, [void])
+            Sender.BeginInvoke(SenderDelegate, 100, true, "Update & server files built successfully", null); //(obj, 100percent, done, [void])
         }
 
         /// <summary>
@@ -722,7 +722,7 @@ namespace norleVo.Designer
         {
             Sender.BeginInvoke(SenderDelegate,
                 (BuildStepOn * 100 / TotalBuildSteps) + (SubStepOn * 100 / TotalSubSteps / TotalBuildSteps),
-                false, status);
+                false, status, null);
         }
 
         /// <summary>

@@ -4,7 +4,6 @@ using System.Text;
 using System.Windows.Forms;
 using System.Drawing;
 using System.ComponentModel;
-using VistaApi;
 using norleVo.Common;
 using wyDay.Controls;
 using System.IO;
@@ -982,7 +981,7 @@ namespace norleVo.Designer
             if (tn.Level > 0)
                 return InTempFolder(tn.Parent);
 
-            if (tn.Index == 3) //Temp Folder has an index of 3
+            if (tn.Index == 6) //Temp Folder has an index of 6
                 return true;
 
 

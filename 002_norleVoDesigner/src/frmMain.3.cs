@@ -298,7 +298,7 @@ namespace norleVo.Designer
             ur.TypeOfChange = NodeTypeOfChange.Move;
 
             if (isLastModOnNode)
-                ur.TypeOfChange |= NodeTypeOfChange.LastModOnNode;
+                ur.TypeOfChange = (NodeTypeOfChange)ur.TypeOfChange | NodeTypeOfChange.LastModOnNode;
 
             return ur;
         }
@@ -311,7 +311,7 @@ namespace norleVo.Designer
             ur.TypeOfChange = NodeTypeOfChange.FileEdit;
 
             if (isLastModOnNode)
-                ur.TypeOfChange |= NodeTypeOfChange.LastModOnNode;
+                ur.TypeOfChange = (NodeTypeOfChange)ur.TypeOfChange | NodeTypeOfChange.LastModOnNode;
 
 
             return ur;

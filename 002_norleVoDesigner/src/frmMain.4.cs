@@ -4,9 +4,7 @@ using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 using System.Collections.Generic;
 using norleVo.Common;
-using norleVo.Compiler;
 using System.IO;
-using norleVo.Writer;
 
 namespace norleVo.Designer
 {

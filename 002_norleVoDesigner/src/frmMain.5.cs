@@ -674,7 +674,7 @@ namespace norleVo.Designer
             if (CurrentProject.UpdateLocalFilenames.Count == 0)
             {
                 errorContainer.AddItem(new ErrorItem("You must build your update before anything can be uploaded.", 
-                    ErrorLevel.Error, ErrorType.File, btnBuildUpdate));
+                    2, 1, btnBuildUpdate));
             }
             else
             {
@@ -690,8 +690,8 @@ namespace norleVo.Designer
                             {
                                 errorContainer.AddItem(new ErrorItem("The update file '" +
                                     Path.GetFileName(CurrentProject.UpdateLocalFilenames[i]) +
-                                    "' doesn't exist. Rebuild your update.", ErrorLevel.Error,
-                                    ErrorType.File, btnBuildUpdate));
+                                    "' doesn't exist. Rebuild your update.",
+                                    2, 1, btnBuildUpdate));
                             }
                             else
                                 UploadSites.Add(new UploadDetails(new Uri(SiteCombine((string)tn.Tag, Path.GetFileName(CurrentProject.UpdateLocalFilenames[i]))),
@@ -708,7 +708,7 @@ namespace norleVo.Designer
                             errorContainer.AddItem(new ErrorItem("The server file '" +
                                 Path.GetFileName(CurrentProject.UpdateLocalFilenames[CurrentProject.UpdateLocalFilenames.Count - 1]) +
                                 "' doesn't exist. Rebuild your update.",
-                                ErrorLevel.Error, ErrorType.File, btnBuildUpdate));
+                                2, 1, btnBuildUpdate));
                         }
                         else
                             UploadSites.Add(new UploadDetails(new Uri(SiteCombine((string)tn.Tag,
@@ -722,7 +722,7 @@ namespace norleVo.Designer
             if (CurrentProject.UploadSites.Count == 0)
             {
                 errorContainer.AddItem(new ErrorItem("You need to add at least one FTP site before you can upload your update.",
-                    ErrorLevel.Error, ErrorType.Site, btnNewFTPUploadSite));
+                    2, 2, btnNewFTPUploadSite));
             }
 
             //there's an error(s)!
@@ -764,7 +764,7 @@ namespace norleVo.Designer
             {
                 errorContainer.AddItem(new ErrorItem("Failed to upload update file " + 
                     Path.GetFileName(UploadSites[UploadSiteOn].LocalFile),
-                    ErrorLevel.Error, ErrorType.Site, lstFTPUploadSites, UploadSites[UploadSiteOn].SiteNode));
+                    2, 2, lstFTPUploadSites, UploadSites[UploadSiteOn].SiteNode, -1));
             }
 
             //are we finished uploading?

@@ -9,12 +9,10 @@ using System.Net;
 using System.Windows.Forms;
 using wyDay.Controls;
 using norleVo.Common;
-using norleVo.Designer.FileTree;
 using norleVo.Designer.Icons;
 using norleVo.Designer.Properties;
-using norleVo.Designer.XmlFile;
-using TreeView = VistaApi.TreeView;
-using ListView = VistaApi.ListView;
+using TreeView = norleVo.VistaApi.TreeView;
+using ListView = norleVo.VistaApi.ListView;
 using DataReceivedEventArgs = norleVo.Common.DataReceivedEventArgs;
 
 
@@ -42,7 +40,7 @@ namespace norleVo.Designer
 
 			settings.LoadSettings(ProductKeyType == ProductKeyType.Express);
 
-			if (ProductKeyType == ProductKeyType.Trial && settings.IsTrialExpired)
+			if (ProductKeyType == ProductKeyType.Express && settings.IsTrialExpired)
 			{
 				DisableProfessionalFeatures();
 			}
@@ -50,7 +48,7 @@ namespace norleVo.Designer
 			{
 				EnableProfessionalFeatures(ProductKeyType == ProductKeyType.Express);
 
-				if (ProductKeyType == ProductKeyType.Trial)
+				if (ProductKeyType == ProductKeyType.Express)
 				{
 					Text += " (Trial)";
 
@@ -558,7 +556,7 @@ namespace norleVo.Designer
 			// The checks run in priority order, so if both "both" and "update" end up checked,
 			// "both" wins. When neither is checked, the server file alone is chosen.
 			if (mnuUploadBoth.Checked)
-				return UploadFiles.Both;
+				return UploadFiles.Everything;
 
 			if (mnuUploadUpdate.Checked)
 				return UploadFiles.JustUpdate;

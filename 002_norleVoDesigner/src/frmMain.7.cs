@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
-using VistaApi;
 using wyDay.Controls;
 
 namespace norleVo.Designer

@@ -3,9 +3,7 @@ using System.IO;
 using System.Windows.Forms;
 using System.Drawing;
 using norleVo.Common;
-using norleVo.Compiler;
 using wyDay.Controls;
-using VistaApi;
 
 namespace norleVo.Designer
 {

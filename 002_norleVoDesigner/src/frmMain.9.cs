@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.Windows.Forms;
 using System.IO;
-using WinFormsControlLibrary;
 using System.Globalization;
 using System.Drawing;
 using System.ComponentModel;

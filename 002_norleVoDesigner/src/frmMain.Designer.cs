@@ -94,7 +94,7 @@ namespace norleVo.Designer
             //cancel any async stuff (building/uploading)
             if (asyncProject == Projects[e.ItemIndex - 1])
             {
-                if (asyncStepOn != AsyncStepOn.None)
+                if (asyncStepOn != AsyncStepOn.Idle)
                 {
                     DialogResult dr = MessageBox.Show("Are you sure you want to stop the " +
                                                       (asyncStepOn == AsyncStepOn.BuildingUpdate
@@ -646,6 +646,11 @@ namespace norleVo.Designer
         //changing theme in combobox
         void cmbThemes_SelectedIndexChanged(object sender, EventArgs e)
         {
+            // Mono raises this with -1 when the selected theme is removed (Windows does not);
+            // btnRemoveTheme_Click selects the next theme afterwards.
+            if (cmbThemes.SelectedIndex == -1)
+                return;
+
             ComboBoxUndoRedo(cmbThemes, CurrentProject.ClientTheme, cmbThemes.Text);
 
             CurrentProject.ClientTheme = cmbThemes.Text;

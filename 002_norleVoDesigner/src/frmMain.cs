@@ -6,8 +6,6 @@ using System.Windows.Forms;
 using System.Collections.Generic;
 
 using norleVo.Common;
-using norleVo.Compiler;
-using norleVo.Designer.VSTrackBar;
 
 using wyDay.Controls;
 using VistaApi = norleVo.VistaApi;
@@ -22,12 +20,9 @@ namespace norleVo.Designer
         bool isDraggingFiles;
         bool treeFilesSelectionChanging;
         bool treeFilesKeyDownAlreadyCalled;
-        bool applyingRegChange;
 
-        bool treeRegistryKeyDownAlreadyCalled;
 
         int UploadSiteOn;
-        bool lstFTPUploadSiteKeyDownAlreadyCalled;
 
         public ProductKeyType ProductKeyType;
         bool IsLimitedFunctionality;
@@ -50,8 +45,6 @@ namespace norleVo.Designer
         UpdateBuilder updateBuilder;
         bool justArtificiallyLeftVersion;
         bool skipOtherCmbVersion;
-        bool txtSiteKeyDownAlreadyCalled;
-        bool siteMirrorsKeyDownAlreadyCalled;
 
         Button btnEditRegMod;
         ToolStrip toolStrip1;
