@@ -122,10 +122,30 @@ namespace norleVo.VistaApi
     {
     }
 
-    public class OpenFileDialog : Component
+    /// <summary>
+    /// The dialogs are Components around the sealed Windows Forms dialogs, so that the callers
+    /// can dispose them.
+    /// </summary>
+    public abstract class CommonDialogComponent<T> : Component where T : CommonDialog, new()
     {
-        readonly System.Windows.Forms.OpenFileDialog m_Dialog = new System.Windows.Forms.OpenFileDialog();
+        protected readonly T m_Dialog = new T();
 
+        public DialogResult ShowDialog()
+        {
+            return m_Dialog.ShowDialog();
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+                m_Dialog.Dispose();
+
+            base.Dispose(disposing);
+        }
+    }
+
+    public class OpenFileDialog : CommonDialogComponent<System.Windows.Forms.OpenFileDialog>
+    {
         public string Filter
         {
             get { return m_Dialog.Filter; }
@@ -148,25 +168,10 @@ namespace norleVo.VistaApi
         {
             get { return m_Dialog.FileNames; }
         }
-
-        public DialogResult ShowDialog()
-        {
-            return m_Dialog.ShowDialog();
-        }
-
-        protected override void Dispose(bool disposing)
-        {
-            if (disposing)
-                m_Dialog.Dispose();
-
-            base.Dispose(disposing);
-        }
     }
 
-    public class SaveFileDialog : Component
+    public class SaveFileDialog : CommonDialogComponent<System.Windows.Forms.SaveFileDialog>
     {
-        readonly System.Windows.Forms.SaveFileDialog m_Dialog = new System.Windows.Forms.SaveFileDialog();
-
         public string Filter
         {
             get { return m_Dialog.Filter; }
@@ -184,25 +189,10 @@ namespace norleVo.VistaApi
             get { return m_Dialog.FileName; }
             set { m_Dialog.FileName = value; }
         }
-
-        public DialogResult ShowDialog()
-        {
-            return m_Dialog.ShowDialog();
-        }
-
-        protected override void Dispose(bool disposing)
-        {
-            if (disposing)
-                m_Dialog.Dispose();
-
-            base.Dispose(disposing);
-        }
     }
 
-    public class FolderBrowserDialog : Component
+    public class FolderBrowserDialog : CommonDialogComponent<System.Windows.Forms.FolderBrowserDialog>
     {
-        readonly System.Windows.Forms.FolderBrowserDialog m_Dialog = new System.Windows.Forms.FolderBrowserDialog();
-
         public string Description
         {
             get { return m_Dialog.Description; }
@@ -219,19 +209,6 @@ namespace norleVo.VistaApi
         {
             get { return m_Dialog.SelectedPath; }
             set { m_Dialog.SelectedPath = value; }
-        }
-
-        public DialogResult ShowDialog()
-        {
-            return m_Dialog.ShowDialog();
-        }
-
-        protected override void Dispose(bool disposing)
-        {
-            if (disposing)
-                m_Dialog.Dispose();
-
-            base.Dispose(disposing);
         }
     }
 }
