@@ -407,6 +407,7 @@ namespace norleVo.Designer
 			listFTP.Tag = 1;
 
 			listFTP.Items.Add(key, "New Folder", imageListDocuments.IconIndex(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), true));
+			listFTP.Items[listFTP.Items.IndexOfKey(key)].Tag = true; //Tag = isDirectory
 
 			listFTP.Items[listFTP.Items.IndexOfKey(key)].BeginEdit();
 		}

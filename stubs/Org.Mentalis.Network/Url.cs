@@ -43,16 +43,22 @@ namespace Org.Mentalis.Network
 
         /// <summary>
         /// The whole address, e.g. ftp://user:pass@host/dir; the user part is left out when
-        /// there is no user name.
+        /// there is no user name. A user name or password set as typed (e.g. p@ss) has the
+        /// characters that would end it escaped.
         /// </summary>
         public override string ToString()
         {
             string userInfo = "";
 
             if (!string.IsNullOrEmpty(Username))
-                userInfo = Username + (string.IsNullOrEmpty(Password) ? "" : ":" + Password) + "@";
+                userInfo = EscapeUserInfo(Username) + (string.IsNullOrEmpty(Password) ? "" : ":" + EscapeUserInfo(Password)) + "@";
 
             return m_Scheme + "://" + userInfo + Host + (Path.StartsWith("/") ? Path : "/" + Path);
+        }
+
+        static string EscapeUserInfo(string part)
+        {
+            return part.Replace("@", "%40").Replace(":", "%3A").Replace("/", "%2F");
         }
     }
 }
