@@ -1,12 +1,30 @@
 using System;
+using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
 using norleVo.Designer;
 using wyDay.Controls;
 using Xunit;
 
-public class StartTests
+// Settings and the trial date live in ApplicationData, which Mono takes from XDG_CONFIG_HOME: each
+// test points it at a fresh temp folder.
+public class StartTests : IDisposable
 {
+    readonly string dir = Path.Combine(Path.GetTempPath(), "start" + Guid.NewGuid().ToString("N"));
+    readonly string oldConfig = Environment.GetEnvironmentVariable("XDG_CONFIG_HOME");
+
+    public StartTests()
+    {
+        Directory.CreateDirectory(dir);
+        Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", dir);
+    }
+
+    public void Dispose()
+    {
+        Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", oldConfig);
+        Directory.Delete(dir, true);
+    }
+
     static T Field<T>(frmMain main, string name)
     {
         return (T)typeof(frmMain).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(main);
@@ -27,6 +45,9 @@ public class StartTests
             Assert.Equal("Start Page", projects.Tabs[0].Text);
             Assert.True(Field<Control>(main, "pageStart").Visible);
 
+            // no product key: the Professional trial runs
+            Assert.EndsWith("(Trial)", main.Text);
+
             // File > New Project
             Field<MenuItem>(main, "mnuNewProject").PerformClick();
             Application.DoEvents();
@@ -38,6 +59,24 @@ public class StartTests
             Assert.True(Field<IupToolbox>(main, "designerToolbox").Visible);
             Assert.Equal("General Information", Field<TitleLabel>(main, "lblUpdateDesignerTitle").Text);
             Assert.True(Field<Control>(main, "panGeneralInfo").Visible);
+        }
+    }
+
+    [Fact]
+    public void AnExpiredTrialStartsTheExpressDesigner()
+    {
+        // a first run 31 days ago, stored as the designer stores it
+        Settings settings = new Settings();
+        settings.LoadSettings(true);
+        MethodInfo encrypt = typeof(Trial).GetMethod("EncryptDate", BindingFlags.NonPublic | BindingFlags.Static);
+        typeof(Settings).GetField("TrialEncryptedDate", BindingFlags.NonPublic | BindingFlags.Instance)
+            .SetValue(settings, encrypt.Invoke(null, new object[] { DateTime.UtcNow.Date.AddDays(-31) }));
+        settings.SaveSettings();
+
+        using (frmMain main = new frmMain(new string[0]))
+        {
+            Assert.Equal("norleVo Express Designer", main.Text);
+            Assert.False(Field<MenuItem>(main, "mnuAddNewVersion").Enabled);
         }
     }
 }
