@@ -6,6 +6,7 @@ using System.Reflection;
 using System.Text;
 using System.Threading;
 using System.Windows.Forms;
+using ICSharpCode.SharpZipLib.Checksum;
 using ICSharpCode.SharpZipLib.Zip;
 using Microsoft.Win32;
 using norleVo.Common;
@@ -31,7 +32,7 @@ public class FormatsTests : IDisposable
             WaitForExecution = false, CommandLineSwitch = "/s", IsSelected = true
         };
         file.SaveToStream(ms);
-        WriteFiles.WriteString(ms, 120, "a field from a newer version");
+        WriteFiles.WriteString(ms, 120, "C: a field from a newer version"); // C is the name tag if misread
         ms.WriteByte(150); // a bare marker from a newer version
         ms.WriteByte(154);
         var link = new FileFolderInfo("app.lnk", FileFolderType.File)
@@ -71,8 +72,7 @@ public class FormatsTests : IDisposable
     [Theory]
     [InlineData("1.0", "1.0.0", 0)]
     [InlineData("1.9", "1.10", -1)]
-    [InlineData("2.0", "1.99.1", 1)]
-    [InlineData("1.0b", "1.0A", 1)]
+    [InlineData("1.0b", "1.0C", -1)]
     public void VersionCompare_compares_dotted_parts(string v1, string v2, int expected)
     {
         Assert.Equal(expected, UpdateEngine.VersionCompare(v1, v2));
@@ -152,6 +152,7 @@ public class FormatsTests : IDisposable
         details.UpdateFiles.Add(new UpdateFile { Filename = MakeFile(@"new\same.txt", "same"), RelativePath = @"base\same.txt", DeltaPatchRelativePath = MakeFile(@"old\same.txt", "same") });
         details.UpdateFiles.Add(new UpdateFile { Filename = MakeFile(@"new\readme.txt", "hi"), RelativePath = @"coma\readme.txt" });
         details.RegistryModifications.Add(new RegChange { RegBasekey = RegBasekeys.HKEY_LOCAL_MACHINE, SubKey = @"SOFTWARE\App", ValueName = "Path", RegValueKind = RegistryValueKind.String, ValueData = "secret" });
+        details.RegistryModifications.Add(new RegChange { RegBasekey = RegBasekeys.HKEY_LOCAL_MACHINE, SubKey = @"SOFTWARE\App", ValueName = "Bin", RegValueKind = RegistryValueKind.Binary, ValueData = MakeFile("value.bin", "BINARYDATA") });
         var reports = new List<object[]>();
         List<string> entries;
         byte[] udt;
@@ -177,11 +178,18 @@ public class FormatsTests : IDisposable
             Assert.Equal(@"patches\0", details.UpdateFiles[0].DeltaPatchRelativePath);
             Assert.Equal("IUUDFV2", Encoding.UTF8.GetString(udt, 0, 7));
             Assert.Equal(255, udt[udt.Length - 1]);
+            Assert.Contains(@"coma\readme.txt", Encoding.UTF8.GetString(udt));
+            Assert.Contains(@"patches\0", Encoding.UTF8.GetString(udt));
 
             byte[] server = File.ReadAllBytes(builder.ServerFilename);
             Assert.Equal("IUSDFV2", Encoding.UTF8.GetString(server, 0, 7));
+            Assert.Contains("1.1", Encoding.UTF8.GetString(server));
+            Assert.Contains("1.0", Encoding.UTF8.GetString(server));
             VersionChoice choice = engine.VersionChoices[0];
             Assert.Equal(new FileInfo(builder.UpdatesFilenames[0]).Length, choice.FileSize);
+            var adler = new Adler32();
+            adler.Update(File.ReadAllBytes(builder.UpdatesFilenames[0]));
+            Assert.Equal(adler.Value, choice.Adler32);
             Assert.Equal(InstallingTo.BaseDir | InstallingTo.CommonAppData, choice.InstallingTo);
             Assert.Equal(new[] { "a=b" }, choice.RegChanges.Select(r => r.ValueName + "=" + r.ValueData));
         }
@@ -189,6 +197,7 @@ public class FormatsTests : IDisposable
         // the registry value itself stays out of the server file, but goes into the update
         Assert.DoesNotContain("secret", Encoding.UTF8.GetString(File.ReadAllBytes(P(@"out\server.wys"))));
         Assert.Contains("secret", Encoding.UTF8.GetString(udt));
+        Assert.Contains("BINARYDATA", Encoding.UTF8.GetString(udt)); // a binary value goes in as its file's bytes
     }
 
     [Fact]

@@ -70,6 +70,12 @@ public class ProjectTests : IDisposable
         return p;
     }
 
+    static RegChange PathValue(string data)
+    {
+        return new RegChange { RegBasekey = RegBasekeys.HKEY_CURRENT_USER, RegOperation = RegOperations.CreateValue,
+            RegValueKind = RegistryValueKind.String, SubKey = @"SOFTWARE\%product%", ValueName = "Path", ValueData = data };
+    }
+
     // Everything a project file holds, as text.
     static string Describe(Project p)
     {
@@ -112,12 +118,12 @@ public class ProjectTests : IDisposable
         AddFile(rev, bin, "lib.dll", MakeFile(@"v2\lib.dll", "lib"));
         rev.AddFileObjectInfo(rev.FilesFolders[5], new FileFolderInfo("App.lnk", FileFolderType.File)
             { ShortcutInfo = new ShortcutInfo { Path = @"%basedir%\app.txt", WorkingDirectory = "%basedir%" } });
-        rev.AddRegistryMod(new RegChange { RegBasekey = RegBasekeys.HKEY_CURRENT_USER, RegOperation = RegOperations.CreateValue,
-            RegValueKind = RegistryValueKind.String, SubKey = @"SOFTWARE\%product%", ValueName = "Path", ValueData = "x" }, null, true);
+        rev.AddRegistryMod(PathValue("x"), null, true);
         rev.AddRegistryMod(new RegChange { RegBasekey = RegBasekeys.HKEY_LOCAL_MACHINE, RegOperation = RegOperations.CreateValue,
             RegValueKind = RegistryValueKind.DWord, SubKey = @"SOFTWARE\Co", ValueName = "Count", ValueData = 5 }, null, true);
         p.AddSite("http://example.com/%srv_filename%", SiteType.ClientSite, new TreeView());
         p.AddSite(new Org.Mentalis.Network.Url("ftp://user:pw@example.com/up"), new TreeView());
+        p.UpdateLocalFilenames.Add(Path.Combine(dir, "server.wys"));
 
         p.SaveProject();
         Assert.False(p.IsDirty);
@@ -128,6 +134,36 @@ public class ProjectTests : IDisposable
         Assert.Contains("    Prod" + Environment.NewLine, Describe(opened));
         Assert.Contains("ftp://user:**@example.com/up=ftp://user:pw@example.com/up", Describe(opened));
         Assert.Same(opened.Revisions[1], opened.CurrentRevision);
+        Assert.Equal(p.UpdateLocalFilenames, opened.UpdateLocalFilenames);
+    }
+
+    [Fact]
+    public void Files_get_the_icon_of_their_type()
+    {
+        Project p = TwoVersions();
+        Revision rev = p.Revisions[1];
+        TreeNode dll = AddFile(rev, rev.FilesFolders[0], "lib.dll", "lib.dll");
+
+        Assert.Equal(rev.FilesFolders[0].Nodes[0].ImageIndex, rev.FilesFolders[2].Nodes[0].ImageIndex);
+        Assert.NotEqual(rev.FilesFolders[0].Nodes[0].ImageIndex, dll.ImageIndex);
+    }
+
+    [Fact]
+    public void An_edited_registry_value_can_be_removed_and_the_steps_undone()
+    {
+        var p = new Project(images, registryTV, '*') { ProductName = "Prod" };
+        Revision rev = p.CurrentRevision;
+        rev.AddRegistryMod(PathValue("x"), null, true);
+
+        // applying an edit of the selected value: the new data replaces it, and stays selected
+        rev.AddRegistryMod(PathValue("y"), registryTV.SelectedNode, true);
+        rev.RemoveRegistryMod(registryTV.SelectedNode);
+        Assert.Empty(registryTV.Nodes);
+
+        p.ExecuteUndo();
+        p.ExecuteUndo();
+        Assert.Equal("Path: x", registryTV.Nodes[0].Nodes[0].Nodes[0].Nodes[0].Text);
+        Assert.Single(rev.RegistryChanges);
     }
 
     [Fact]
@@ -143,7 +179,11 @@ public class ProjectTests : IDisposable
         var box = new TextBox();
         box.TextChanged += (s, e) => p.ProductName = box.Text;
 
-        // an edit, recorded the way the designer does (the text before it goes in Data)
+        // an edit, recorded the way the designer does (the text before it goes in Data); a
+        // rolled back one leaves the project clean
+        p.AddUndo(new UndoRedoInfo(0, 0, null, !p.IsDirty, box, p.ProductName, 0));
+        p.RollbackLastUndo();
+        Assert.False(p.IsDirty || p.CanUndo);
         p.AddUndo(new UndoRedoInfo(0, 0, null, !p.IsDirty, box, p.ProductName, 0));
         box.Text = "New name";
         Assert.True(p.IsDirty);
@@ -155,6 +195,14 @@ public class ProjectTests : IDisposable
         p.ExecuteRedo();
         Assert.Equal("New name", p.ProductName);
         Assert.True(p.IsDirty);
+
+        // once saved, only the saved state is clean
+        p.Filename = Path.Combine(dir, "e.wyp");
+        p.SaveProject();
+        p.ExecuteUndo();
+        Assert.True(p.IsDirty);
+        p.ExecuteRedo();
+        Assert.False(p.IsDirty);
 
         Revision rev = p.CurrentRevision;
         TreeNode from = rev.AddFileObjectInfo(rev.FilesFolders[0], new FileFolderInfo("a", FileFolderType.Folder));
@@ -204,9 +252,31 @@ public class ProjectTests : IDisposable
     }
 
     [Fact]
+    public void Sites_move_rename_and_remove_in_the_list_and_the_project()
+    {
+        var p = new Project(images, registryTV, '*');
+        var list = new TreeView();
+        p.AddSite("http://a/", SiteType.ClientSite, list);
+        p.AddSite("http://b/", SiteType.ClientSite, list);
+
+        p.MoveSite(list.Nodes[1], 0, SiteType.ClientSite, list);
+        p.RenameSite(list.Nodes[1], "http://c/%srv_filename%", SiteType.ClientSite, list);
+        Assert.Equal(new[] { "http://b/", "http://c/server.wys" }, p.ServerSiteMirrors.Select(n => n.Text));
+
+        p.RemoveSite(list.Nodes[0], SiteType.ClientSite, list);
+        Assert.Equal(p.ServerSiteMirrors, list.Nodes.Cast<TreeNode>());
+    }
+
+    [Fact]
     public void BuildUpdate_makes_an_update_per_version_and_the_server_file()
     {
         Project p = TwoVersions();
+        p.UpdatesOutputDir = @"Updates\%version%";
+        Revision rev = p.Revisions[1];
+        AddFile(p.Revisions[0], p.Revisions[0].FilesFolders[0], "same.txt", MakeFile(@"v1\same.txt", "same"));
+        AddFile(rev, rev.FilesFolders[0], "same.txt", MakeFile(@"v2\same.txt", "same"));
+        rev.AddFileObjectInfo(rev.FilesFolders[5], new FileFolderInfo("App.lnk", FileFolderType.File) { ShortcutInfo = new ShortcutInfo() });
+        rev.AddRegistryMod(PathValue("x"), null, false);
         var reports = new List<object[]>();
         var builder = new UpdateBuilder(form, new ProgressDelegate((a, b, c, d) => reports.Add(new object[] { a, b, c, d })));
 
@@ -214,12 +284,15 @@ public class ProjectTests : IDisposable
         WaitFor(() => reports.Any(r => (bool)r[1]));
         Assert.Null(reports.Last()[3]);
 
-        string updates = Path.Combine(dir, "Updates");
+        string updates = Path.Combine(dir, @"Updates\1.1");
         Assert.Equal(new[] { Path.Combine(updates, "update1.0.wyu"), Path.Combine(updates, "updateall.wyu"), Path.Combine(updates, "server.wys") },
             p.UpdateLocalFilenames);
         Assert.Equal("1.1", p.UpdateLocalFilenamesVersion);
+        // the update from 1.0 leaves out the file that did not change
         Assert.Equal(new[] { @"base\app.txt", @"comappdata\readme.txt", "updtdetails.udt" }, Entries(p.UpdateLocalFilenames[0]));
-        Assert.Equal(new[] { @"base\app.txt", @"comappdata\readme.txt", "updtdetails.udt" }, Entries(p.UpdateLocalFilenames[1]));
+        Assert.Equal(new[] { @"base\app.txt", @"base\same.txt", @"comappdata\readme.txt", "updtdetails.udt" }, Entries(p.UpdateLocalFilenames[1]));
+        Assert.Equal(@"comstartmenu\App.lnk", builder.UpdatesDetails[0].ShortcutInfos.Single().RelativeOuputPath);
+        Assert.Equal(@"SOFTWARE\Prod", builder.UpdatesDetails[0].RegistryModifications.Single().SubKey);
         string server = Encoding.UTF8.GetString(File.ReadAllBytes(p.UpdateLocalFilenames[2]));
         Assert.StartsWith("IUSDFV2", server);
         Assert.Contains("http://example.com/update1.0.wyu", server);

@@ -125,6 +125,7 @@ public class SettingsLanguageTests : IDisposable
         t.LoadSettings(true);
         Assert.False(t.IsTrialExpired);
         byte[] stored = (byte[])typeof(Settings).GetField("TrialEncryptedDate", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(t);
+        Assert.NotNull(stored);
         Assert.Equal(stored, (byte[])typeof(Settings).GetField("TrialEncryptedDate", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(s));
     }
 

@@ -64,7 +64,7 @@ public class UploadTests : IDisposable
     const BindingFlags Any = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
     readonly string dir = Path.Combine(Path.GetTempPath(), "upl" + Guid.NewGuid().ToString("N"));
     readonly string oldConfig = Environment.GetEnvironmentVariable("XDG_CONFIG_HOME");
-    readonly FtpServer ftp = new FtpServer();
+    readonly FtpServer ftp;
     readonly frmMain form;
     // captions of the message boxes shown, each closed at once
     readonly List<string> boxes = new List<string>();
@@ -87,6 +87,8 @@ public class UploadTests : IDisposable
                 }
         };
         closer.Start();
+        // started last: if anything above throws, no Dispose runs and the server would keep port 21
+        ftp = new FtpServer();
     }
 
     public void Dispose()

@@ -108,7 +108,8 @@ namespace norleVo.Designer
         public TreeNode SelectedServerSite;
 
         /// <summary>
-        /// The update files of the last build, then its server file.
+        /// The update files of the last build, then its server file. Saved with the project (the
+        /// designer marks it changed after a build), so they can be uploaded after reopening it.
         /// </summary>
         public List<string> UpdateLocalFilenames = new List<string>();
         public object UpdateLocalFilenamesVersion;
@@ -242,6 +243,9 @@ namespace norleVo.Designer
                         case 22:
                             UploadSites.Add(UploadSiteNode(ReadFiles.ReadString(fs)));
                             break;
+                        case 23:
+                            UpdateLocalFilenames.Add(ReadFiles.ReadString(fs));
+                            break;
                         case 130: //start of a version
                             Revision rev = new Revision(this, Revisions.Count);
                             Revisions.Add(rev);
@@ -306,10 +310,7 @@ namespace norleVo.Designer
                 WriteFiles.WriteString(fs, 1, ProductName);
                 WriteFiles.WriteString(fs, 2, CompanyName);
                 WriteFiles.WriteString(fs, 3, ClientTheme);
-
-                if (Language != null)
-                    WriteFiles.WriteString(fs, 4, Language);
-
+                WriteFiles.WriteString(fs, 4, Language);
                 WriteFiles.WriteString(fs, 5, UpdateFilename);
                 WriteFiles.WriteString(fs, 6, ServerFilename);
                 WriteFiles.WriteString(fs, 7, UpdatesOutputDir);
@@ -336,6 +337,9 @@ namespace norleVo.Designer
 
                 foreach (TreeNode tn in UploadSites)
                     WriteFiles.WriteString(fs, 22, (string)tn.Tag);
+
+                foreach (string file in UpdateLocalFilenames)
+                    WriteFiles.WriteString(fs, 23, file);
 
                 foreach (Revision rev in Revisions)
                 {
@@ -612,8 +616,7 @@ namespace norleVo.Designer
 
                     // re-added so the tree's sorter puts it in place for its name
                     parent = node.Parent;
-                    if (parent != null)
-                        node.Remove();
+                    node.Remove();
 
                     node.Tag = ffi;
                     node.Text = ffi.Name;
@@ -624,8 +627,7 @@ namespace norleVo.Designer
                         node.ForeColor = File.Exists(ffi.CompletePath) ? SystemColors.WindowText : Color.Red;
                     }
 
-                    if (parent != null)
-                        parent.Nodes.Add(node);
+                    parent.Nodes.Add(node);
                     break;
             }
 
@@ -864,14 +866,14 @@ namespace norleVo.Designer
             if (type == SiteType.Upload)
                 return UploadSites;
 
-            return type == SiteType.UpdateSite || type == SiteType.Update ? UpdateSiteMirrors : ServerSiteMirrors;
+            return type == SiteType.UpdateSite ? UpdateSiteMirrors : ServerSiteMirrors;
         }
 
         void SetSelectedSite(SiteType type, TreeNode node)
         {
             if (type == SiteType.Upload)
                 SelectedUploadSite = node;
-            else if (type == SiteType.UpdateSite || type == SiteType.Update)
+            else if (type == SiteType.UpdateSite)
                 SelectedUpdateSite = node;
             else
                 SelectedServerSite = node;

@@ -60,8 +60,8 @@ namespace norleVo.Common
         }
 
         /// <summary>
-        /// Reads one change written by WriteToStream, after the caller has read its start byte
-        /// 140, up to and including end byte 158.
+        /// Reads one change written by WriteToStream into a project (not embedded), after the
+        /// caller has read its start byte 140, up to and including end byte 158.
         /// </summary>
         public static RegChange ReadFromStream(Stream fs)
         {
@@ -94,9 +94,6 @@ namespace norleVo.Common
                         break;
                     case 8:
                         reg.ValueData = ReadFiles.ReadString(fs);
-                        break;
-                    case 9:
-                        reg.ValueData = ReadFiles.ReadByteArray(fs);
                         break;
                     default:
                         ReadFiles.SkipField(fs, b);

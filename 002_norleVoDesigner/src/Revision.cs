@@ -440,6 +440,8 @@ namespace norleVo.Designer
 
             if (selectCreated)
             {
+                // an equal change already there takes regMod instead of regNode
+                regNode = GetNodeFromRegChange(regMod);
                 ParentProject.RegistryTV.SelectedNode = regNode;
                 regNode.EnsureVisible();
                 // Undo is recorded only when selectCreated is true. Calls with false record

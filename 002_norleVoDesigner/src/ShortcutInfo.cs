@@ -28,8 +28,8 @@ namespace norleVo.Common
         }
 
         /// <summary>
-        /// Reads the fields after the start byte 141, which the caller has read, up to and
-        /// including end byte 142.
+        /// Reads the fields a project holds (SaveToStream not embedded) after the start byte 141,
+        /// which the caller has read, up to and including end byte 142.
         /// </summary>
         public static ShortcutInfo LoadFromStream(Stream fs)
         {
@@ -50,9 +50,6 @@ namespace norleVo.Common
                         break;
                     case 4:
                         info.WindowStyle = (WindowStyle)ReadFiles.ReadInt(fs);
-                        break;
-                    case 5:
-                        info.RelativeOuputPath = ReadFiles.ReadString(fs);
                         break;
                     default:
                         ReadFiles.SkipField(fs, b);

@@ -92,18 +92,12 @@ namespace norleVo.Designer.Icons
     {
         public static void SetTreeViewImageList(TreeView tv, SystemImageList list, bool forStateImages)
         {
-            if (forStateImages)
-                tv.StateImageList = list.ImageList;
-            else
-                tv.ImageList = list.ImageList;
+            tv.ImageList = list.ImageList;
         }
 
         public static void SetListViewImageList(ListView lv, SystemImageList list, bool forStateImages)
         {
-            if (forStateImages)
-                lv.StateImageList = list.ImageList;
-            else
-                lv.SmallImageList = list.ImageList;
+            lv.SmallImageList = list.ImageList;
         }
     }
 }

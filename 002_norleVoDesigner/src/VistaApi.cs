@@ -35,13 +35,10 @@ namespace norleVo.VistaApi
         public string LabelEditText { get; set; }
 
         /// <summary>
-        /// Marks where a dragged node would go. A null node or InsertType.Leave removes the mark.
+        /// Marks where a dragged node would go. A null node removes the mark.
         /// </summary>
         public void SetInsertionMark(TreeNode node, InsertType type)
         {
-            if (type == InsertType.Leave)
-                node = null;
-
             if (node == m_MarkNode && type == m_MarkType)
                 return;
 

@@ -13,7 +13,7 @@ namespace EnterpriseDT.Net.Ftp
 
         public string RemoteHost { get; set; }
 
-        public int ControlPort { get; set; } = 21;
+        public int ControlPort { get; set; }
 
         public bool Connected
         {
