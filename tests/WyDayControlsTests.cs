@@ -224,10 +224,9 @@ public class WyDayControlsTests
     public void DeltaHLSWrapsHueAndClampsLightnessAndSaturation()
     {
         Color red = Color.FromArgb(255, 0, 0);
-        Assert.Equal(Color.FromArgb(100, 255, 0, 0), new DeltaHLS(0, 0, 0).ApplyDelta(Color.FromArgb(100, 255, 0, 0)));
-        Assert.Equal(Color.FromArgb(214, 227, 242), new DeltaHLS(0, 0, 0).ApplyDelta(Color.FromArgb(214, 227, 242)));
+        Assert.Equal(Color.FromArgb(100, 214, 227, 242), new DeltaHLS(0, 0, 0).ApplyDelta(Color.FromArgb(100, 214, 227, 242)));
         Assert.Equal(Color.FromArgb(255, 51, 51), new DeltaHLS(0, 0.1, 0).ApplyDelta(red));
-        Assert.Equal(Color.FromArgb(0, 255, 0), new DeltaHLS(480, 0, 0).ApplyDelta(red));
+        Assert.Equal(Color.FromArgb(0, 255, 0), new DeltaHLS(840, 0, 0).ApplyDelta(red));
         Assert.Equal(Color.FromArgb(255, 255, 0), new DeltaHLS(-300, 0, 0).ApplyDelta(red));
         Assert.Equal(Color.FromArgb(255, 255, 255), new DeltaHLS(0, 2, 0).ApplyDelta(red));
         Assert.Equal(Color.FromArgb(0, 0, 0), new DeltaHLS(0, -2, 0).ApplyDelta(red));

@@ -46,7 +46,7 @@ namespace wyDay.Controls
             else if (t < 2 / 3.0) v = p + (q - p) * (2 / 3.0 - t) * 6;
             else v = p;
 
-            return (int)Math.Round(Math.Max(0, Math.Min(1, v)) * 255);
+            return (int)Math.Round(v * 255);
         }
     }
 }

@@ -114,11 +114,6 @@ namespace wyDay.Controls
                 if (CollapseChanged != null)
                     CollapseChanged(this, new ToolboxEventArgs(m_SelectedGroupIndex, m_SelectedItemIndex, true));
 
-                // The expanded width is remembered on collapsing, so it comes back even when
-                // FitText was never called.
-                if (value)
-                    fullWidth = Width;
-
                 m_Collapsed = value;
                 Width = value ? CollapsedWidth : fullWidth;
                 Invalidate();
@@ -167,15 +162,11 @@ namespace wyDay.Controls
         }
 
         /// <summary>
-        /// Checks the item, which raises SelectChanged. Selecting the item that is already
-        /// checked raises nothing.
+        /// Checks the item, which unchecks the others (they are radio buttons in one parent) and
+        /// raises SelectChanged. Selecting the item that is already checked raises nothing.
         /// </summary>
         public void Select(int group, int item)
         {
-            if (group == m_SelectedGroupIndex && item == m_SelectedItemIndex)
-                return;
-
-            groups[m_SelectedGroupIndex][m_SelectedItemIndex].Checked = false;
             groups[group][item].Checked = true;
         }
 

@@ -23,11 +23,7 @@ namespace wyDay.Controls
 
         private ContainerControl m_ContainerControl;
 
-        public VistaMenu()
-        {
-        }
-
-        public VistaMenu(IContainer container) : this()
+        public VistaMenu(IContainer container)
         {
             // required for Windows.Forms Class Composition Designer support
             container.Add(this);
