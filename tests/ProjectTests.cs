@@ -300,6 +300,36 @@ public class ProjectTests : IDisposable
     }
 
     [Fact]
+    public void BuildUpdate_gives_each_update_the_patch_it_shares()
+    {
+        var p = new Project(images, registryTV, '*') { ProductName = "Prod", Filename = Path.Combine(dir, "p.wyp") };
+        string oldApp = MakeFile("app0.txt", new string('a', 5000) + "old");
+        AddFile(p.Revisions[0], p.Revisions[0].FilesFolders[0], "app.txt", oldApp);
+        foreach (string v in new[] { "1.1", "1.2", "1.3" })
+            p.AddVersion(v);
+        AddFile(p.Revisions[1], p.Revisions[1].FilesFolders[0], "b.txt", MakeFile(@"v1\b.txt", "b"));
+        AddFile(p.Revisions[2], p.Revisions[2].FilesFolders[0], "c.txt", MakeFile(@"v2\c.txt", "c"));
+        string newApp = MakeFile("app3.txt", new string('a', 5000) + "new");
+        AddFile(p.Revisions[3], p.Revisions[3].FilesFolders[0], "app.txt", newApp);
+        var reports = new List<object[]>();
+
+        Assert.True(p.BuildUpdate(0, 3, new UpdateBuilder(form, new ProgressDelegate((a, b, c, d) => reports.Add(new object[] { a, b, c, d })))));
+        WaitFor(() => reports.Any(r => (bool)r[1]));
+        Assert.Null(reports.Last()[3]);
+
+        // the patch in the updates from 1.0, 1.1 and 1.2 turns the old app.txt into the new one
+        for (int u = 0; u < 3; u++)
+        {
+            string patch = Path.Combine(dir, "patch" + u), result = Path.Combine(dir, "result" + u);
+            using (var zip = new ZipFile(p.UpdateLocalFilenames[u]))
+            using (var file = File.Create(patch))
+                zip.GetInputStream(zip.Cast<ZipEntry>().Single(e => e.Name.StartsWith("patches"))).CopyTo(file);
+            System.Diagnostics.Process.Start("xdelta3", "-d -s \"" + oldApp + "\" \"" + patch + "\" \"" + result + "\"").WaitForExit();
+            Assert.Equal(File.ReadAllText(newApp), File.ReadAllText(result));
+        }
+    }
+
+    [Fact]
     public void BuildUpdate_refuses_a_missing_file()
     {
         Project p = TwoVersions();

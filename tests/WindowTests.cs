@@ -194,6 +194,22 @@ public class WindowTests : IDisposable
         Click("btnRemoveFileFolder_Click");
         Assert.Equal("b.txt", Assert.Single(root.Nodes.Cast<TreeNode>()).Text);
         Assert.True(((Project)Current("CurrentProject")).IsDirty);
+
+        // Delete on a predefined root leaves all seven roots
+        tree.SelectedNode = root;
+        Call("treeFiles_KeyDown", tree, new KeyEventArgs(Keys.Delete));
+        Assert.Equal(7, tree.Nodes.Count);
+    }
+
+    [Fact]
+    public void A_failed_build_shows_its_status_bar_inside_the_window()
+    {
+        ((Project)Current("CurrentProject")).Filename = Path.Combine(dir, "p.wyp");
+        Click("BuildClient");
+
+        var panel = Get<StatusPanel>("statusPanel");
+        Assert.True(panel.Visible);
+        Assert.True(form.ClientRectangle.Contains(panel.Bounds), panel.Bounds + " outside " + form.ClientRectangle);
     }
 
     [Fact]

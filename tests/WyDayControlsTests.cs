@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using wyDay.Controls;
 using Xunit;
@@ -53,6 +54,16 @@ public class WyDayControlsTests
             strip.Width = 60;
             strip.MouseScroll(-5);
             Assert.Equal(new[] { left - 5, strip.Tabs[0].Right }, strip.Tabs.Select(t => t.Left));
+
+            // a left press and release over the new-tab button raises NewTabClick once
+            int newTabClicks = 0;
+            strip.NewTabClick += (s, e) => newTabClicks++;
+            strip.NewTabImage = new Bitmap(10, 10);
+            var button = (Control)typeof(TabStrip).GetField("btnNewTab", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(strip);
+            var press = new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0);
+            foreach (var step in new[] { "OnMouseEnter", "OnMouseDown", "OnMouseUp" })
+                typeof(Control).GetMethod(step, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(button, new object[] { step == "OnMouseEnter" ? EventArgs.Empty : press });
+            Assert.Equal(1, newTabClicks);
         }
     }
 

@@ -14,7 +14,7 @@ namespace wyDay.Controls
     /// </summary>
     public enum ReplaceType { AddFile, Move, MergeFolder, All = AddFile, File = Move, Folder = MergeFolder }
 
-    public enum TabsStripButtonType { TabButton, ScrollButton }
+    public enum TabsStripButtonType { TabButton, ScrollButton, NewTabButton }
 
     public delegate void TabChangeHandler(object sender, TabEventArgs e);
 }

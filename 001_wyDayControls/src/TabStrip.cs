@@ -306,7 +306,7 @@ namespace wyDay.Controls
                         if(btnNewTab == null)
                         {
                             btnNewTab = new TabStripButton();
-                            btnNewTab.TabType = TabsStripButtonType.TabButton;
+                            btnNewTab.TabType = TabsStripButtonType.NewTabButton;
                             btnNewTab.BackImageLeft = leftTab;
                             btnNewTab.BackImageLeftHover = leftTabHover;
                             btnNewTab.BackImageRight = rightTab;

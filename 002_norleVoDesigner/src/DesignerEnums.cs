@@ -45,7 +45,7 @@ namespace norleVo.Designer
         File = 0,
         Folder = 1,
         PredefinedFolder = 2,
-        Root = 3
+        Root = PredefinedFolder
     }
 
     /// <summary>

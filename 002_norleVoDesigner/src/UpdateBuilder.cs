@@ -527,8 +527,6 @@ namespace norleVo.Designer
                     {
                         details.UpdateFiles[j].DeltaPatchRelativePath = Path.Combine(TempDirectory, d.PatchNumber.ToString());
                         details.UpdateFiles[j].NewFileAdler32 = d.NewFileAdler32;
-
-                        d.PatchNumber = PatchFileOn;
                     }
                 }
 

@@ -110,6 +110,7 @@ namespace norleVo.Designer
             // The progress bar restarts at 0 for each new job shown.
             progress.Value = 0;
             progress.Show();
+            statusPanel.Location = new Point(ClientRectangle.Width - statusPanel.Width - 5, ClientRectangle.Height - statusPanel.Height - 5);
             statusPanel.Show();
         }
 

@@ -491,9 +491,9 @@ namespace norleVo.Designer
                 else
                 {
                     // Cancelling the save dialog while the form is closing cancels the close, so
-                    // unsaved work is not lost.
-                    if (e != null && e.GetType() == typeof(FormClosingEventArgs))
-                        ((FormClosingEventArgs)e).Cancel = true;
+                    // unsaved work is not lost. OnClosing's arguments are a CancelEventArgs.
+                    if (e is CancelEventArgs)
+                        ((CancelEventArgs)e).Cancel = true;
 
                     return false;
                 }
@@ -511,8 +511,8 @@ namespace norleVo.Designer
             }
             catch (Exception ex)
             {
-                if (e != null && e.GetType() == typeof(FormClosingEventArgs))
-                    ((FormClosingEventArgs)e).Cancel = true;
+                if (e is CancelEventArgs)
+                    ((CancelEventArgs)e).Cancel = true;
 
                 MessageBox.Show("An error occurred while saving the file: " + ex.Message, "Saving error...", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 return false;
@@ -572,6 +572,10 @@ namespace norleVo.Designer
                     }
                 }
             }
+
+            // A cancelled close leaves the window open and working.
+            if (e.Cancel)
+                return;
             
             // Set before the redraw is turned off, so other handlers can tell the form is closing.
             formIsClosing = true;

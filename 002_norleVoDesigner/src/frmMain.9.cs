@@ -195,6 +195,7 @@ namespace norleVo.Designer
         private void ShowStatusErrorPanel(string title)
         {
             statusPanel.Text = title;
+            statusPanel.Location = new Point(ClientRectangle.Width - statusPanel.Width - 5, ClientRectangle.Height - statusPanel.Height - 5);
             statusPanel.Show();
             statusPanel.Fail();
             progress.Hide();
