@@ -313,8 +313,12 @@ public class ProjectTests : IDisposable
         AddFile(p.Revisions[3], p.Revisions[3].FilesFolders[0], "app.txt", newApp);
         var reports = new List<object[]>();
 
-        Assert.True(p.BuildUpdate(0, 3, new UpdateBuilder(form, new ProgressDelegate((a, b, c, d) => reports.Add(new object[] { a, b, c, d })))));
-        WaitFor(() => reports.Any(r => (bool)r[1]));
+        // the new app.txt is open elsewhere for reading while it is built
+        using (File.Open(newApp, FileMode.Open, FileAccess.Read, FileShare.Read))
+        {
+            Assert.True(p.BuildUpdate(0, 3, new UpdateBuilder(form, new ProgressDelegate((a, b, c, d) => reports.Add(new object[] { a, b, c, d })))));
+            WaitFor(() => reports.Any(r => (bool)r[1]));
+        }
         Assert.Null(reports.Last()[3]);
 
         // the patch in the updates from 1.0, 1.1 and 1.2 turns the old app.txt into the new one
@@ -417,6 +421,12 @@ public class ProjectTests : IDisposable
 
         backup.FinalizeBackup();
         Assert.False(p.IsDirty);
+
+        // a version folder that cannot move onto one already there is reported too
+        string from = Path.GetDirectoryName(MakeFile(@"Backup\1.1\a.txt", "a")), to = Path.GetDirectoryName(MakeFile(@"Backup\2.0\b.txt", "b"));
+        p.Revisions[1].BackupQue.Add(new BackupInfo(from, to, BackupAction.MoveFolder, p.Revisions[1]));
+        Assert.Equal(new object[] { 100, true, BackupError.MoveFileError }, RunBackup(p, false, out backup).Single());
+        Assert.StartsWith("Folder failed to backup 1.1", Assert.Single(backup.ErrorItems).Message);
     }
 
     [Fact]

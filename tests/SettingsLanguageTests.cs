@@ -58,7 +58,7 @@ public class SettingsLanguageTests : IDisposable
         var s = new Settings();
         s.LoadSettings(false);
         s.LoadImageTemplates();
-        string builtinSide = s[0].SideFilename;
+        string builtinSide = s[0].SideFilename, builtinTop = s[0].TopFilename;
         Assert.True(File.Exists(s[0].TopFilename) && File.Exists(builtinSide));
 
         string top = Path.Combine(dir, "mytop.png");
@@ -74,6 +74,13 @@ public class SettingsLanguageTests : IDisposable
             new object[] { t[0].Name, t[0].OverridesName, t[0].TopFilename, t[0].Align, t[0].TextIndent, t[0].TextColor, t[0].SideFilename, t[0].UserTheme });
         Assert.Equal(new object[] { "Mine", Path.Combine(dir, "norleVo", "s.png"), true },
             new object[] { t[1].Name, t[1].SideFilename, t[1].UserTheme });
+
+        // an override of a theme that is not among the defaults leaves the defaults alone
+        string file = Path.Combine(dir, "norleVo", "ImageTemplates.xml");
+        File.WriteAllText(file, File.ReadAllText(file).Replace("<Overrides>Plain</Overrides>", "<Overrides>Gone</Overrides>"));
+        var u = new Settings();
+        u.LoadImageTemplates();
+        Assert.Equal(builtinTop, u[0].TopFilename);
     }
 
     [Fact]

@@ -222,5 +222,11 @@ public class UploadTests : IDisposable
         Call("txtFTPDirectory_KeyUp", directory, new KeyEventArgs(Keys.Return));
         Assert.Equal(new[] { ".." }, list.Items.Cast<ListViewItem>().Select(i => i.Text));
         Assert.Empty(boxes);
+
+        // a folder the server refuses to enter is reported
+        Directory.Delete(Path.Combine(ftp.Root, "renamed"), true);
+        list.Items[0].Selected = true;
+        Click("listFTP_DoubleClick");
+        Assert.Equal(new[] { "FTP error..." }, boxes);
     }
 }

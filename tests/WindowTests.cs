@@ -48,15 +48,20 @@ public class WindowTests : IDisposable
     // Runs a click handler; any message box it shows is answered Yes, so none is left open
     void Click(string handler)
     {
+        Answering(DialogResult.Yes, () => Call(handler, null, EventArgs.Empty));
+    }
+
+    void Answering(DialogResult answer, Action action)
+    {
         var timer = new Timer { Interval = 50 };
         timer.Tick += delegate
         {
             foreach (Form f in new ArrayList(Application.OpenForms))
                 if (f != form)
-                    f.DialogResult = DialogResult.Yes;
+                    f.DialogResult = answer;
         };
         timer.Start();
-        Call(handler, null, EventArgs.Empty);
+        action();
         timer.Stop();
     }
 
@@ -86,6 +91,13 @@ public class WindowTests : IDisposable
         Show(0, 1);
         var themes = Get<ComboBox>("cmbThemes");
         int builtin = themes.Items.Count;
+
+        // a theme with no indent is not made
+        Click("btnNewTheme_Click");
+        Get<TextBox>("txtHeaderTextIndent").Text = "";
+        Click("btnAddApplyTheme_Click");
+        Assert.Equal(builtin, themes.Items.Count);
+        Click("btnDiscardTheme_Click");
 
         Click("btnNewTheme_Click");
         Get<TextBox>("txtThemeName").Text = "Mine";
@@ -165,6 +177,18 @@ public class WindowTests : IDisposable
             new object[] { rc.RegBasekey, rc.RegOperation, rc.RegValueKind, rc.SubKey, rc.ValueName, rc.ValueData });
         Assert.Equal("Acme", node.Parent.Text);
         Assert.Equal("", Get<TextBox>("txtRegValueName").Text);
+
+        // an edit left by clicking another value is applied to the value edited
+        Get<TextBox>("txtRegValueName").Text = "Other";
+        Get<TextBox>("txtRegValueData").Text = "7";
+        Click("btnAddRegMod_Click");
+        TreeNode other = Get<TreeView>("treeRegistry").SelectedNode, key = node.Parent;
+        Get<TreeView>("treeRegistry").SelectedNode = node;
+        Click("btnEditRegMod_Click");
+        Get<TextBox>("txtRegValueName").Text = "Total";
+        Get<TreeView>("treeRegistry").SelectedNode = other;
+        Assert.Equal(new[] { "Other=7", "Total=42" },
+            key.Nodes.Cast<TreeNode>().Select(n => ((RegChange)n.Tag).ValueName + "=" + ((RegChange)n.Tag).ValueData).OrderBy(v => v));
     }
 
     [Fact]
@@ -180,6 +204,15 @@ public class WindowTests : IDisposable
         Call("AddFiles", root, new List<string> { a, b }, new List<UndoRedoInfo>());
         Assert.Equal(new[] { "a.txt", "b.txt" }, new[] { root.Nodes[0].Text, root.Nodes[1].Text });
         Assert.Equal(a, ((FileFolderInfo)root.Nodes[0].Tag).CompletePath);
+
+        // path edits of two nodes are two undo steps
+        var project = (Project)Current("CurrentProject");
+        int steps = project.UndoStack.Count;
+        tree.SelectedNode = root.Nodes[0];
+        Get<TextBox>("txtFandF_LocalPath").Text = b;
+        tree.SelectedNode = root.Nodes[1];
+        Get<TextBox>("txtFandF_LocalPath").Text = a;
+        Assert.Equal(steps + 2, project.UndoStack.Count);
 
         // Rename from the tree's menu: the label edit box takes the new name
         TreeNode node = root.Nodes[0];
@@ -199,6 +232,34 @@ public class WindowTests : IDisposable
         tree.SelectedNode = root;
         Call("treeFiles_KeyDown", tree, new KeyEventArgs(Keys.Delete));
         Assert.Equal(7, tree.Nodes.Count);
+
+        // with no node selected, the filename box can be left and a folder goes to the first root
+        tree.SelectedNode = null;
+        Call("txtFandF_Filename_Leave", null, EventArgs.Empty);
+        project.Filename = Path.Combine(dir, "p.wyp");
+        Answering(DialogResult.OK, () => Call("btnAddFolder_Click", null, EventArgs.Empty));
+        Assert.Equal(Path.GetFileName(dir), root.Nodes[0].Text);
+    }
+
+    [Fact]
+    public void A_failed_backup_gives_the_buttons_back()
+    {
+        Set("backupFiles", new BackupFiles(form, null, (Project)Current("CurrentProject")));
+        form.AsyncButtonsEnabled = false;
+        Call("BackupProgress", 100, true, BackupError.MoveFileError);
+        Assert.True(form.AsyncButtonsEnabled);
+    }
+
+    [Fact]
+    public void A_project_tab_stays_when_its_build_is_not_stopped()
+    {
+        Set("asyncProject", Current("CurrentProject"));
+        Set("asyncStepOn", AsyncStepOn.BuildingUpdate);
+        var tabs = Get<TabStrip>("ProjectsTabStrip");
+        Answering(DialogResult.No, () => tabs.CloseTab(1));
+        Assert.Equal(2, tabs.Tabs.Count);
+        Assert.Single(Get<List<Project>>("Projects"));
+        Set("asyncStepOn", AsyncStepOn.Idle);
     }
 
     [Fact]

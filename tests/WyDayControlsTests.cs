@@ -68,6 +68,48 @@ public class WyDayControlsTests
     }
 
     [Fact]
+    public void TabStripShowsThePageOfTheSelectedTab()
+    {
+        var strip = new TabStrip { Size = new Size(500, 30) };
+        using (Form f = Show(strip))
+        {
+            var pages = new Dictionary<string, ContainerControl>();
+            foreach (string name in new[] { "default", "A", "B", "C" })
+                f.Controls.Add(pages[name] = new ContainerControl { Visible = false });
+            Func<string> shown = () => string.Join(",", pages.Where(p => p.Value.Visible).Select(p => p.Key));
+            strip.DefaultPage = pages["default"];
+
+            // a first tab with no page of its own shows the default page
+            strip.Add("D", null, true);
+            Assert.Equal("default", shown());
+            strip.Add("A", pages["A"], true);
+            strip.Add("B", pages["B"], true);
+            strip.SelectedIndex = 1;
+            Assert.Equal("A", shown());
+
+            // a tab inserted before the selected one: the next switch still hides A
+            strip.Insert(0, "C", pages["C"], true);
+            Assert.Equal(2, strip.SelectedIndex);
+            strip.SelectedIndex = 3;
+            Assert.Equal("B", shown());
+
+            // the selected tab moved to the front keeps its page, and the next switch hides it
+            strip.Move(3, 0);
+            Assert.Equal(new[] { "B", "C", "D", "A" }, strip.Tabs.Select(t => t.Text));
+            strip.SelectedIndex = 3;
+            Assert.Equal("A", shown());
+            strip.SelectedIndex = 0;
+            Assert.Equal("B", shown());
+
+            // closing the selected tab shows its right neighbour's page
+            strip.CloseTab(0);
+            Assert.Equal("C", shown());
+            strip.SelectedIndex = 2;
+            Assert.Equal("A", shown());
+        }
+    }
+
+    [Fact]
     public void SetRedrawHoldsLayoutUntilTurnedBackOn()
     {
         var panel = new Panel { Size = new Size(200, 100) };

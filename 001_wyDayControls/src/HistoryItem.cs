@@ -31,11 +31,22 @@ namespace wyDay.Controls
             // The gradient area is the client area inset by one pixel on each side, inside the
             // rounded outline.
             rectBackGrad = new Rectangle(1, 1, Width - 2, Height - 2);
+            DisposeGradients();
             // Each brush is one pixel wide and as tall as the area, with a 90 degree angle, so the
             // fill shades from top to bottom.
             hoverBackGradient = new LinearGradientBrush(new Rectangle(rectBackGrad.X, rectBackGrad.Y, 1, rectBackGrad.Height), Color.FromArgb(247, 252, 255), Color.FromArgb(234, 247, 255), 90f);
             selHoverBackGrad = new LinearGradientBrush(new Rectangle(rectBackGrad.X, rectBackGrad.Y, 1, rectBackGrad.Height), Color.FromArgb(233, 247, 254), Color.FromArgb(197, 233, 251), 90f);
             selNoHoverBackGrad = new LinearGradientBrush(new Rectangle(rectBackGrad.X, rectBackGrad.Y, 1, rectBackGrad.Height), Color.FromArgb(249, 249, 249), Color.FromArgb(230, 230, 230), 90f);
+        }
+
+        private void DisposeGradients()
+        {
+            if (hoverBackGradient == null)
+                return;
+
+            hoverBackGradient.Dispose();
+            selHoverBackGrad.Dispose();
+            selNoHoverBackGrad.Dispose();
         }
 
         protected override void OnSizeChanged(EventArgs e)
@@ -152,7 +163,7 @@ namespace wyDay.Controls
         /// </summary>
         public override void ResetFont()
         {
-            Font = null;
+            Font = SystemFonts.MessageBoxFont;
         }
 
         public Image Image
@@ -260,6 +271,11 @@ namespace wyDay.Controls
                 // sits at SidePadding, so there are 12 pixels between image and text.
                 textIndent = 20 + Image.Width;
             }
+            else
+            {
+                imageRect = new Rectangle();
+                textIndent = 20;
+            }
 
             // A height of 1 lets WordBreak grow the measured height to the wrapped text, so long
             // titles push the rows below them down.
@@ -315,7 +331,8 @@ namespace wyDay.Controls
             if (isHovered)
                 g.ExcludeClip(rectBackGrad);
 
-            g.FillRectangle(new SolidBrush(BackColor), ClientRectangle);
+            using (SolidBrush backBrush = new SolidBrush(BackColor))
+                g.FillRectangle(backBrush, ClientRectangle);
             g.ResetClip();
 
             // Focus or press wins over plain hover; with neither, only BackColor is drawn.
@@ -326,24 +343,33 @@ namespace wyDay.Controls
                 g.SmoothingMode = SmoothingMode.AntiAlias;
                 // The inner translucent white outline sits one pixel inside the outer outline,
                 // which runs just past the left and right edges.
-                g.DrawPath(innerPen, RoundRect(0, 1, (Width - 1), Height - 2, 3, 1));
-                g.DrawPath(selHoverOuterPen, RoundRect(-1, 0, Width + 1, Height, 3, 1));
+                using (GraphicsPath inner = RoundRect(0, 1, (Width - 1), Height - 2, 3, 1), outer = RoundRect(-1, 0, Width + 1, Height, 3, 1))
+                {
+                    g.DrawPath(innerPen, inner);
+                    g.DrawPath(selHoverOuterPen, outer);
+                }
             }
             else if (!isHovered && (isFocused || isPressed))
             {
                 g.FillRectangle(selNoHoverBackGrad, rectBackGrad);
 
                 g.SmoothingMode = SmoothingMode.AntiAlias;
-                g.DrawPath(innerPen, RoundRect(0, 1, (Width - 1), Height - 2, 3, 1));
-                g.DrawPath(selNoHoverOuterPen, RoundRect(-1, 0, Width + 1, Height, 3, 1));
+                using (GraphicsPath inner = RoundRect(0, 1, (Width - 1), Height - 2, 3, 1), outer = RoundRect(-1, 0, Width + 1, Height, 3, 1))
+                {
+                    g.DrawPath(innerPen, inner);
+                    g.DrawPath(selNoHoverOuterPen, outer);
+                }
             }
             else if (isHovered)
             {
                 g.FillRectangle(hoverBackGradient, rectBackGrad);
 
                 g.SmoothingMode = SmoothingMode.AntiAlias;
-                g.DrawPath(innerPen, RoundRect(0, 1, (Width - 1), Height - 2, 3, 1));
-                g.DrawPath(hoverOuterPen, RoundRect(-1, 0, Width + 1, Height, 3, 1));
+                using (GraphicsPath inner = RoundRect(0, 1, (Width - 1), Height - 2, 3, 1), outer = RoundRect(-1, 0, Width + 1, Height, 3, 1))
+                {
+                    g.DrawPath(innerPen, inner);
+                    g.DrawPath(hoverOuterPen, outer);
+                }
             }
         }
 
@@ -478,6 +504,16 @@ namespace wyDay.Controls
             if (disposing && (components != null))
             {
                 components.Dispose();
+            }
+
+            if (disposing)
+            {
+                DisposeGradients();
+                innerPen.Dispose();
+                hoverOuterPen.Dispose();
+                selHoverOuterPen.Dispose();
+                selNoHoverOuterPen.Dispose();
+                titleFont.Dispose();
             }
 
             base.Dispose(disposing);

@@ -64,7 +64,7 @@ namespace wyDay.Controls
                             case (char)VK_TAB:
                             case (char)VK_CLEAR:
                             case (char)VK_RETURN:
-                                errorTooltip.Hide(this);
+                                errorTooltip.Hide(m_Owner);
                                 base.WndProc(ref m);
                                 return;
                             default:
@@ -79,7 +79,7 @@ namespace wyDay.Controls
                                 }
                                 else
                                 {
-                                    errorTooltip.Hide(this);
+                                    errorTooltip.Hide(m_Owner);
                                 }
 
                                 break;
@@ -175,8 +175,9 @@ namespace wyDay.Controls
 
         public override void ReleaseHandle()
         {
-            // Hides any open warning before the window handle is released.
-            errorTooltip.Hide(this);
+            // Hides any open warning and frees the tooltip before the window handle is released.
+            errorTooltip.Hide(m_Owner);
+            errorTooltip.Dispose();
             base.ReleaseHandle();
         }
     }

@@ -361,7 +361,7 @@ namespace wyDay.Controls
 		protected override void OnPaint(PaintEventArgs e)
 		{
 			//draw the white top bit 
-			e.Graphics.FillRectangle(new SolidBrush(Color.White), new Rectangle(0, 0, Width, btnCancel.Top - 8));
+			e.Graphics.FillRectangle(Brushes.White, new Rectangle(0, 0, Width, btnCancel.Top - 8));
 			e.Graphics.DrawLine(SystemPens.ControlLight, 0, btnCancel.Top - 9, Width, btnCancel.Top - 9);
 
 			if (m_Image != null)
@@ -378,7 +378,7 @@ namespace wyDay.Controls
 			base.OnPaint(e);
 		}
 
-		// When doing a merge folder
+		// When doing a merge folder, on any of the bottom buttons
 		// if they press 'Y' or 'y' then 'Yes' there
 		// if they press 'N' or 'n' then 'No' there
 		private void btnSkip_KeyDown(object sender, KeyEventArgs e)
@@ -411,6 +411,10 @@ namespace wyDay.Controls
 			{
 				components.Dispose();
 			}
+
+			if (disposing)
+				titleFont.Dispose();
+
 			base.Dispose(disposing);
 		}
 
@@ -434,6 +438,7 @@ namespace wyDay.Controls
 			this.btnCancel.Text = "Cancel";
 			this.btnCancel.UseVisualStyleBackColor = true;
 			this.btnCancel.Click += new System.EventHandler(this.btnCancel_Click);
+			this.btnCancel.KeyDown += new System.Windows.Forms.KeyEventHandler(this.btnSkip_KeyDown);
 			// 
 			// btnSkip
 			// 
@@ -471,6 +476,7 @@ namespace wyDay.Controls
 			this.btnYes.Text = "&Yes";
 			this.btnYes.UseVisualStyleBackColor = true;
 			this.btnYes.Click += new System.EventHandler(this.btnYes_Click);
+			this.btnYes.KeyDown += new System.Windows.Forms.KeyEventHandler(this.btnSkip_KeyDown);
 			// 
 			// ReplaceDialog
 			// 

@@ -64,8 +64,8 @@ namespace wyDay.Controls
 				isClosable = value;
 
 				// Set this before Text. The close button only counts toward the width, and only
-				// gets its position, when Text next changes.
-				if (value)
+				// gets its position, when Text next changes. Turning it off removes the button.
+				if (value && TabCloseButton == null)
 				{
 					TabCloseButton = new TabButton();
 					TabCloseButton.Size = new Size(14, 14);
@@ -74,6 +74,12 @@ namespace wyDay.Controls
 					TabCloseButton.ParentHoverChanged += TabCloseButton_ParentHoverChanged;
 					TabCloseButton.Click += new EventHandler(TabCloseButton_Click);
 
+				}
+				else if (!value && TabCloseButton != null)
+				{
+					Controls.Remove(TabCloseButton);
+					TabCloseButton.Dispose();
+					TabCloseButton = null;
 				}
 			}
 		}
@@ -108,7 +114,9 @@ namespace wyDay.Controls
 			int yLocation = -1;
 
 			//find the text width
-			Size TextSize = TextRenderer.MeasureText(text, new Font(Font, FontStyle.Bold), 
+			Size TextSize;
+			using (Font boldFont = new Font(Font, FontStyle.Bold))
+				TextSize = TextRenderer.MeasureText(text, boldFont, 
 						new Size(Width, 1), TextFormatFlags.NoPrefix | TextFormatFlags.SingleLine);
 
 			// The width is the bold caption plus 9 px on each side. A closable tab adds a 2 px gap
@@ -157,7 +165,7 @@ namespace wyDay.Controls
 
 		public override void ResetFont()
 		{
-			Font = null;
+			Font = SystemFonts.MessageBoxFont;
 		}
 
 		public event TabChangeHandler TabClosing;
@@ -326,7 +334,10 @@ namespace wyDay.Controls
 		private void DrawForground(Graphics graphics)
 		{
 			if (Checked)
-				TextRenderer.DrawText(graphics, Text, new Font(Font, FontStyle.Bold), textRectangle, ForeColor, TextFormatFlags.EndEllipsis | TextFormatFlags.NoPrefix | TextFormatFlags.SingleLine);
+			{
+				using (Font boldFont = new Font(Font, FontStyle.Bold))
+					TextRenderer.DrawText(graphics, Text, boldFont, textRectangle, ForeColor, TextFormatFlags.EndEllipsis | TextFormatFlags.NoPrefix | TextFormatFlags.SingleLine);
+			}
 			else
 				TextRenderer.DrawText(graphics, Text, Font, textRectangle, ForeColor, TextFormatFlags.EndEllipsis | TextFormatFlags.NoPrefix | TextFormatFlags.SingleLine);
 		}

@@ -526,11 +526,11 @@ namespace wyDay.Controls
             if(btnNewTab != null)
                 btnNewTab.Left = Tabs[Tabs.Count-1].Right;
             
-            // A selection at or after the insert point moves one place right. The Count guard
-            // skips the very first tab, whose Checked assignment above has already set the index
-            // to 0.
+            // A selection at or after the insert point moves one place right, and the previous
+            // index with it, since it names the same tab. The Count guard skips the very first
+            // tab, whose Checked assignment above has already set the index to 0.
             if(index <= m_SelectedIndex && Tabs.Count > 1)
-                m_SelectedIndex++;
+                m_PrevSelIndex = ++m_SelectedIndex;
 
             contextMenuIsDirty = true;
         }
@@ -572,6 +572,11 @@ namespace wyDay.Controls
             Tabs.Remove(temp);
             Tabs.Insert(newIndex, temp);
 
+            // The page moves with its tab, so the two lists stay paired.
+            ContainerControl page = Pages[currentIndex];
+            Pages.RemoveAt(currentIndex);
+            Pages.Insert(newIndex, page);
+
             // This keeps the selected index on the same tab. For example, with tab 3 selected,
             // moving tab 1 to index 4 leaves the selected tab at index 2.
             if(temp.Checked)
@@ -580,6 +585,9 @@ namespace wyDay.Controls
                 m_SelectedIndex--;
             else if(currentIndex > m_SelectedIndex && newIndex <= m_SelectedIndex)
                 m_SelectedIndex++;
+
+            // The previous index names the selected tab too, so the next switch hides its page.
+            m_PrevSelIndex = m_SelectedIndex;
 
             contextMenuIsDirty = true;
         }
@@ -647,13 +655,22 @@ namespace wyDay.Controls
 
             ResumeLayout();
 
+            // The right neighbour now holds the closed tab's index, so the closed tab's page
+            // moves to the end of Pages, where the selection below hides it and the neighbour
+            // finds its own page.
+            Pages.Add(Pages[tabIndex]);
+            Pages.RemoveAt(tabIndex);
+
+            if(isClosingSelectedTab)
+                m_PrevSelIndex = Pages.Count - 1;
+
             // After every completed selection m_PrevSelIndex equals m_SelectedIndex, so this moves
             // both down by one.
             if(tabIndex < m_SelectedIndex)
                 m_SelectedIndex = m_PrevSelIndex = m_PrevSelIndex-1;
 
-            // The neighbour is selected while the closed tab is still in Tabs and Pages. The last
-            // tab falls back to its left neighbour, any other to its right neighbour.
+            // The neighbour is selected while the closed tab is still in Tabs. The last tab falls
+            // back to its left neighbour, any other to its right neighbour.
             if(tabIndex == m_SelectedIndex && Tabs.Count > 1)
             {
                 if(tabIndex == Tabs.Count - 1)
@@ -665,7 +682,7 @@ namespace wyDay.Controls
             Controls.Remove(temp);
             Tabs.Remove(temp);
 
-            Pages.RemoveAt(tabIndex);
+            Pages.RemoveAt(Pages.Count - 1);
 
             temp.Dispose();
 
@@ -755,7 +772,7 @@ namespace wyDay.Controls
                     Pages[m_SelectedIndex].Visible = true;
                     Pages[m_SelectedIndex].Focus();
                 }
-                else if(Pages[m_SelectedIndex] == null && m_DefaultPage != null && Pages[m_PrevSelIndex] != null)
+                else if(Pages[m_SelectedIndex] == null && m_DefaultPage != null && (m_PrevSelIndex == -1 || Pages[m_PrevSelIndex] != null))
                 {
                     m_DefaultPage.Enabled = true;
                     m_DefaultPage.Dock = DockStyle.Fill;

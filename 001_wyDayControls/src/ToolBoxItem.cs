@@ -63,6 +63,13 @@ public class ToolBoxItem : RadioButton
 		{
 			components.Dispose();
 		}
+
+		if (disposing)
+		{
+			DisposeColors();
+			DisposeGradients();
+		}
+
 		base.Dispose(disposing);
 	}
 
@@ -258,11 +265,41 @@ public class ToolBoxItem : RadioButton
 		base.OnClick(e);
 	}
 
+	protected override void OnBackColorChanged(EventArgs e)
+	{
+		// An inherited colour changes without the BackColor setter, so the shading follows here.
+		RefreshColors();
+		base.OnBackColorChanged(e);
+	}
+
+	void DisposeColors()
+	{
+		if (backNormalBrush == null)
+			return;
+
+		foreach (IDisposable old in new IDisposable[] { backNormalBrush, spillNormalPen, backHoverBrush, borderHoverPen, backSelectBrush,
+			borderSelectPen, spillSelectBrush, spillSelectPen, borderSelectHoverPen, backSelectHoverBrush, borderNoHover, insBorderNoHov,
+			insBorderHov, insBorderNoHovSel, insBorderHovSel })
+			old.Dispose();
+	}
+
+	void DisposeGradients()
+	{
+		if (imgBackNoHov == null)
+			return;
+
+		imgBackNoHov.Dispose();
+		imgBackHov.Dispose();
+		imgBackNoHovSel.Dispose();
+		imgBackHovSel.Dispose();
+	}
+
 	void RefreshColors()
 	{
-		// New brushes and pens replace the old ones each time the background colour changes. Every
-		// colour is an HLS offset of BackColor, so the whole item keeps its shading on any
-		// background.
+		// New brushes and pens replace the old ones, which are released, each time the background
+		// colour changes. Every colour is an HLS offset of BackColor, so the whole item keeps its
+		// shading on any background.
+		DisposeColors();
 		backNormalBrush = new System.Drawing.SolidBrush(BackColor);
 		spillNormalPen = new System.Drawing.Pen(spillNormalDelta.ApplyDelta(BackColor));
 		backHoverBrush = new System.Drawing.SolidBrush(backHoverDelta.ApplyDelta(BackColor));
@@ -287,7 +324,8 @@ public class ToolBoxItem : RadioButton
 	{
 		// All four gradients run vertically from y 4 to y boxWidth, which is the inner fill of the
 		// picture box. They depend on both BackColor and boxWidth, so a change to either calls
-		// this method.
+		// this method. The old ones are released first.
+		DisposeGradients();
 		imgBackNoHov = new LinearGradientBrush(new Point(0, 4), new Point(0, boxWidth),
 			new DeltaHLS(0.4286, -0.0667, -0.1927).ApplyDelta(BackColor),
 			new DeltaHLS(0.4286, 0.0157, -0.0648).ApplyDelta(BackColor));
@@ -379,6 +417,8 @@ public class ToolBoxItem : RadioButton
 			graphics.DrawPath(borderNoHover, g1);
 		}
 
+		g1.Dispose();
+		g2.Dispose();
 
 		// reset smoothing
 		graphics.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.None;
@@ -399,7 +439,7 @@ public class ToolBoxItem : RadioButton
 		if (Checked)
 		{
 			// draw over the top area of the control
-			graphics.ExcludeClip(new System.Drawing.Region(new System.Drawing.Rectangle(4, 7, Width - 4, Height - 14)));
+			graphics.ExcludeClip(new System.Drawing.Rectangle(4, 7, Width - 4, Height - 14));
 			graphics.FillRectangle(backNormalBrush, 0, 0, Width, Height);
 			graphics.ResetClip();
 
@@ -408,7 +448,7 @@ public class ToolBoxItem : RadioButton
 			
 			// draw selection
 
-			graphics.ExcludeClip(new System.Drawing.Region(new System.Drawing.Rectangle(0, 0, boxWidth - 3, Height)));
+			graphics.ExcludeClip(new System.Drawing.Rectangle(0, 0, boxWidth - 3, Height));
 
 			if (isHovered)
 				DrawFilledRRect(ref borderSelectHoverPen, ref backSelectHoverBrush, ref graphics, 0, 3, Width - 3, Height - 6, 3);
@@ -432,13 +472,13 @@ public class ToolBoxItem : RadioButton
 			if (isHovered)
 			{
 				// draw over the top area of the control
-				graphics.ExcludeClip(new System.Drawing.Region(new System.Drawing.Rectangle(4, 7, Width - 8, Height - 14)));
+				graphics.ExcludeClip(new System.Drawing.Rectangle(4, 7, Width - 8, Height - 14));
 				graphics.FillRectangle(backNormalBrush, 0, 0, Width - 1, Height);
 				graphics.ResetClip();
 
 				// draw hover
 
-				graphics.ExcludeClip(new System.Drawing.Region(new System.Drawing.Rectangle(0, 0, boxWidth - 3, Height)));
+				graphics.ExcludeClip(new System.Drawing.Rectangle(0, 0, boxWidth - 3, Height));
 				DrawFilledRRect(ref borderHoverPen, ref backHoverBrush, ref graphics, 0, 3, Width - 3, Height - 6, 3);
 				graphics.ResetClip();
 			}
@@ -464,7 +504,8 @@ public class ToolBoxItem : RadioButton
 		gr.FillRectangle(back, x + 1, y + 1, width - 2, height - 2);
 
 		gr.SmoothingMode = SmoothingMode.AntiAlias;
-		gr.DrawPath(border, RoundRect(x - 1, y, width + 1, height, radius, 1));
+		using (GraphicsPath path = RoundRect(x - 1, y, width + 1, height, radius, 1))
+			gr.DrawPath(border, path);
 
 		gr.SmoothingMode = currentSmoothing;
 	}

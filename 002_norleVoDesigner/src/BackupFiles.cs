@@ -91,12 +91,24 @@ namespace norleVo.Designer
                     case BackupAction.MoveFolder:
 
                         if (Directory.Exists(fInfo.PathOld))
-                            Directory.Move(fInfo.PathOld, fInfo.PathBackup); //move old directory to backup directory
+                        {
+                            try
+                            {
+                                Directory.Move(fInfo.PathOld, fInfo.PathBackup); //move old directory to backup directory
+                            }
+                            catch (Exception e)
+                            {
+                                ErrorItems.Add(new ErrorItem("Folder failed to backup " + Path.GetFileName(fInfo.PathOld) + ": " + e.Message,
+                                    1, 1, null));
 
+                                backupErrors |= BackupError.MoveFileError;
+                                fInfo.ErrorOccurred = BackupError.MoveFileError;
+                            }
+                        }
                         else //the directory to move doesn't exist, set error flag
                         {
-                            // No ErrorItem is added here, so if this is the only failure, the
-                            // final report below sends 0.
+                            // No ErrorItem is added here; the final report below still sends the
+                            // flag.
                             backupErrors |= BackupError.MoveFileError;
                             fInfo.ErrorOccurred = BackupError.MoveFileError;
                         }
@@ -132,9 +144,8 @@ namespace norleVo.Designer
                 }
             }
 
-            // Only failures that added an ErrorItem send the combined flags. The payload is
-            // (percent, done, flags).
-            if (ErrorItems.Count > 0)
+            // Any failure sends the combined flags. The payload is (percent, done, flags).
+            if (backupErrors != BackupError.NoErrors)
             {
                 Sender.BeginInvoke(SenderDelegate, 100, true, backupErrors);
                 return;

@@ -266,7 +266,7 @@ namespace norleVo.Designer
                 //see if the language exists
                 if (langIndex > -1)
                 {
-                    languageInfo.OverwriteLanguage = languageInfo.EnglishName;
+                    languageInfo.OverwriteLanguage = m_Languages[langIndex].EnglishName;
 
                     //overwrite it
                     m_Languages[langIndex] = languageInfo;
@@ -498,7 +498,9 @@ namespace norleVo.Designer
             {
                 try
                 {
-                    if (!string.IsNullOrEmpty(userThemes[i].OverridesName))
+                    // A theme that overrides a theme not among the defaults is kept as a theme of its own.
+                    if (!string.IsNullOrEmpty(userThemes[i].OverridesName)
+                        && string.Compare(m_Themes[FindTheme(userThemes[i].OverridesName)].Name.Trim(), userThemes[i].OverridesName.Trim(), true) == 0)
                     {
                         //merge the templates
                         m_Themes[FindTheme(userThemes[i].OverridesName)].Merge(userThemes[i]);

@@ -279,19 +279,19 @@ namespace norleVo.Designer
 
             int count;
 
-            FileStream zSrcStream = new FileStream(fileName, FileMode.Open);
-
-            byte[] buffer = new byte[1024]; //1K buffer
-
-            do
+            // The file is only read, so one that is read-only or open elsewhere can be summed too.
+            using (FileStream zSrcStream = new FileStream(fileName, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
             {
-                count = zSrcStream.Read(buffer, 0, buffer.Length);
-                sourceBytes += count;
-                zCheckSum.Update(new ArraySegment<byte>(buffer, 0, count));
+                byte[] buffer = new byte[1024]; //1K buffer
 
-            } while (!canceled && count > 0);
+                do
+                {
+                    count = zSrcStream.Read(buffer, 0, buffer.Length);
+                    sourceBytes += count;
+                    zCheckSum.Update(new ArraySegment<byte>(buffer, 0, count));
 
-            zSrcStream.Close();
+                } while (!canceled && count > 0);
+            }
 
             return zCheckSum.Value;
         }

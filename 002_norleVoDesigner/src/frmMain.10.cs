@@ -29,6 +29,9 @@ namespace norleVo.Designer
 
         void BackupProgress(int percentDone, bool done, BackupError errors)
         {
+            // A queued backup started below replaces backupFiles, so this run's errors are kept.
+            List<ErrorItem> errorItems = backupFiles.ErrorItems;
+
             if (done)
             {
                 // The step is set back to Idle before the next queued backup starts, because
@@ -38,21 +41,17 @@ namespace norleVo.Designer
                 //rename real file to back filename.
                 backupFiles.FinalizeBackup();
 
-                // The next queued project starts only after a backup with no errors. After a
-                // failed or cancelled run the queue is left as it is and the buttons are not
-                // re-enabled here.
-                if (errors == BackupError.NoErrors)
+                // The next queued project starts, or the buttons are re-enabled, after any run,
+                // failed or cancelled ones too; the errors of this one are shown below.
+                if (BackupQueProjs.Count > 0)
                 {
-                    if (BackupQueProjs.Count > 0)
-                    {
-                        // The first queued project is passed on before it is removed from the
-                        // queue, so the queue keeps first-in, first-out order.
-                        BeginBackup(BackupQueProjs[0]);
-                        BackupQueProjs.RemoveAt(0);
-                    }
-                    else
-                        AsyncButtonsEnabled = true;
+                    // The first queued project is passed on before it is removed from the
+                    // queue, so the queue keeps first-in, first-out order.
+                    BeginBackup(BackupQueProjs[0]);
+                    BackupQueProjs.RemoveAt(0);
                 }
+                else
+                    AsyncButtonsEnabled = true;
             }
 
             // A status error is shown only when some flag other than Cancelled is set, so a backup
@@ -62,7 +61,7 @@ namespace norleVo.Designer
                 && (errors & ~BackupError.Cancelled) != BackupError.NoErrors)
             {
                 errorContainer.ClearList();
-                errorContainer.AddItems(backupFiles.ErrorItems);
+                errorContainer.AddItems(errorItems);
 
                 ShowStatusErrorPanel("Failed to backup files");
             }

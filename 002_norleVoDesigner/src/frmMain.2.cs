@@ -490,6 +490,7 @@ namespace norleVo.Designer
                             //replace the file
                             //change the name since windows is case insensitive!
                             conflictNodes[0].Tag = newFile;
+                            conflictNodes[0].Text = newFile.Name;
                         }
                         else if (replaceResult == ReplaceResult.Rename)
                         {
@@ -624,9 +625,10 @@ namespace norleVo.Designer
             if (ftd.ShowDialog() == DialogResult.OK)
             {
                 TreeNode addToNode;
-                // This assumes a node is selected. Unlike the other add handlers, there is no
-                // fallback to the root here.
-                if (((FileFolderInfo)treeFiles.SelectedNode.Tag).Type != FileFolderType.File)
+                // With no node selected the folder goes to the root, as in the other add handlers.
+                if (treeFiles.SelectedNode == null)
+                    addToNode = treeFiles.Nodes[0];
+                else if (((FileFolderInfo)treeFiles.SelectedNode.Tag).Type != FileFolderType.File)
                     addToNode = treeFiles.SelectedNode;
                 else
                     addToNode = treeFiles.SelectedNode.Parent;

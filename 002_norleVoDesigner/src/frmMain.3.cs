@@ -221,7 +221,7 @@ namespace norleVo.Designer
 
         private void txtFandF_Filename_KeyDown(object sender, KeyEventArgs e)
         {
-            if (e.KeyCode == Keys.Return && txtFandF_Filename.Text != treeFiles.SelectedNode.Text)
+            if (e.KeyCode == Keys.Return && treeFiles.SelectedNode != null && txtFandF_Filename.Text != treeFiles.SelectedNode.Text)
                 RenameFileFolder(txtFandF_Filename.Text, treeFiles.SelectedNode);
         }
 
@@ -356,7 +356,7 @@ namespace norleVo.Designer
             // if last item in the queue is a RenameFile event and it's the same object, remove it, don't want to 
             // save changes if it's done in a 1/10 of a second
             if (CurrentProject.IsDirty && CurrentProject.CanUndo && //last item in the queue is
-                ur.ReferenceControl == tBox) //a txtFandF_TextChanged event
+                ur.ReferenceControl == tBox && ur.OtherData == node) //a txtFandF_TextChanged event of this node
             {
                 // If the text is back to that stored value, the entry is rolled back because
                 // nothing has changed. A null stored value counts as equal to empty text.

@@ -164,7 +164,7 @@ namespace norleVo.Designer
 
             //only replace the old registry change if it's different from the new one
             if (!CurrentRevision.AreRegChangesEqual(rc, (sender != null && sender.GetType() == typeof(RegChange)) ? (RegChange)sender : (RegChange)treeRegistry.SelectedNode.Tag))
-                CurrentRevision.AddRegistryMod(rc, treeRegistry.SelectedNode, true);
+                CurrentRevision.AddRegistryMod(rc, (sender != null && sender.GetType() == typeof(RegChange)) ? CurrentRevision.SelectedRegistry : treeRegistry.SelectedNode, true);
 
             //we may have been given the old RegChange, so we don't want to exit editing mode by accident
             if (!(sender != null && sender.GetType() == typeof(RegChange)))
@@ -650,7 +650,7 @@ namespace norleVo.Designer
             lstFTPUploadSiteKeyDownAlreadyCalled = false;
 
             if (e.KeyCode == Keys.Apps)
-                ShowFTPMenu(new Point(lstFTPUploadSites.SelectedNode.Bounds.Left, lstFTPUploadSites.SelectedNode.Bounds.Bottom), !(lstFTPUploadSites.SelectedNode == null));
+                ShowFTPMenu(lstFTPUploadSites.SelectedNode == null ? Point.Empty : new Point(lstFTPUploadSites.SelectedNode.Bounds.Left, lstFTPUploadSites.SelectedNode.Bounds.Bottom), !(lstFTPUploadSites.SelectedNode == null));
 
         }
 

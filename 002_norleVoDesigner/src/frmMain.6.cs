@@ -139,10 +139,9 @@ namespace norleVo.Designer
 				//center on screen
 				Rectangle rec = Screen.GetWorkingArea(Location);
 				StartPosition = FormStartPosition.Manual;
-				// This centres the window within the working area's width and height, but ignores
-				// its offset. On a monitor whose area does not start at 0,0, the window may be
-				// placed off that monitor.
-				Location = new Point((rec.Width/2) - (Width/2), (rec.Height/2) - (Height/2));
+				// This centres the window within the working area, offset included, so it stays on
+				// a monitor whose area does not start at 0,0.
+				Location = new Point(rec.Left + (rec.Width/2) - (Width/2), rec.Top + (rec.Height/2) - (Height/2));
 			}
 
 			//load project from command line
@@ -453,8 +452,9 @@ namespace norleVo.Designer
 
 				listFTP.Items.AddRange(files.ToArray());
 			}
-			catch (Exception)
+			catch (Exception ex)
 			{
+				MessageBox.Show(ex.Message, "FTP error...", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 			}
 
 			listFTP.AutoResizeColumns(ColumnHeaderAutoResizeStyle.HeaderSize);
@@ -467,11 +467,18 @@ namespace norleVo.Designer
 			{
 				if ((bool) listFTP.SelectedItems[0].Tag)
 				{
-					ftpClient.ChDir(listFTP.SelectedItems[0].Text);
+					try
+					{
+						ftpClient.ChDir(listFTP.SelectedItems[0].Text);
 
-					txtFTPDirectory.Text = ftpClient.Pwd();
+						txtFTPDirectory.Text = ftpClient.Pwd();
 
-					RefreshFTPList();
+						RefreshFTPList();
+					}
+					catch (Exception ex)
+					{
+						MessageBox.Show(ex.Message, "FTP error...", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+					}
 				}
 			}
 		}

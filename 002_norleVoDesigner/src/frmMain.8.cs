@@ -26,7 +26,7 @@ namespace norleVo.Designer
                 //select new themes name
                 cmbThemes.SelectedIndex = cmbThemes.Items.Count - 1;
             }
-            else
+            else if (newTheme != null)
             {
                 //theme name already exists
 
@@ -67,15 +67,19 @@ namespace norleVo.Designer
 
         /// <summary>
         /// Builds a theme from the form. The indent text must parse as an integer, and the align
-        /// text must name an ImageAlign member.
+        /// text must name an ImageAlign member; otherwise there is no theme and null is returned.
         /// </summary>
         private ClientTheme ThemeFromFields()
         {
+            int textIndent;
+            if (!int.TryParse(txtHeaderTextIndent.Text, out textIndent) || !Enum.IsDefined(typeof(ImageAlign), cmbHeaderAlign.Text))
+                return null;
+
             ClientTheme cTheme = new ClientTheme();
             cTheme.Name = txtThemeName.Text;
             cTheme.SideFilename = txtSideImg.Text;
             cTheme.TopFilename = txtTopImg.Text;
-            cTheme.TextIndent = Convert.ToInt32(txtHeaderTextIndent.Text);
+            cTheme.TextIndent = textIndent;
             cTheme.TextColor = cmbHeaderTextColor.Text;
             cTheme.Align = (ImageAlign)Enum.Parse(typeof(ImageAlign), cmbHeaderAlign.Text);
             cTheme.HideHeaderDivider = chkThemeHideHeaderDiv.Checked;
@@ -125,10 +129,9 @@ namespace norleVo.Designer
             dialog.Filter = "Image files|*.gif;*.jpg;*.jpeg;*.bmp;*.wmf;*.png|All files|*.*";
 
             if (dialog.ShowDialog() == DialogResult.OK)
-            {
                 text.Text = dialog.FileName;
-                dialog.Dispose();
-            }
+
+            dialog.Dispose();
         }
 
         #endregion

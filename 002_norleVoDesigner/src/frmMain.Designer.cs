@@ -108,7 +108,10 @@ namespace norleVo.Designer
                                                       MessageBoxDefaultButton.Button2);
 
                     if (dr == DialogResult.No)
+                    {
+                        e.Cancel = true;
                         return;
+                    }
 
                     //cancel the update upload thing
                     btnCancelWorkQue_Click(null, null);

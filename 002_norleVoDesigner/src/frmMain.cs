@@ -397,9 +397,7 @@ namespace norleVo.Designer
             // children move with it as one node.
             if ((((FileFolderInfo)((TreeNode)e.Item).Tag).Type != FileFolderType.PredefinedFolder))
             {
-                // This acts on SelectedNode rather than e.Item. It assumes the dragged item is the
-                // selected node.
-                treeFiles.SelectedNode.Collapse(true);
+                ((TreeNode)e.Item).Collapse(true);
                 IsDraggingFiles(true);
                 // DoDragDrop blocks until the drop finishes. Drag mode is turned on before it and
                 // off after it so selection changes during the drag are held back.

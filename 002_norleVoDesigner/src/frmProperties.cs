@@ -280,9 +280,11 @@ namespace norleVo.Designer
                 Refresh();
 
                 if (e.ItemIndex == 0)
-                    panUpdate.Focus();
-                else
+                    panGeneral.Focus();
+                else if (e.ItemIndex == 1)
                     panClient.Focus();
+                else
+                    panUpdate.Focus();
             }
         }
 
@@ -746,7 +748,7 @@ namespace norleVo.Designer
             // btnCancel
             // 
             this.btnCancel.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this.btnCancel.DialogResult = System.Windows.Forms.DialogResult.OK;
+            this.btnCancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;
             this.btnCancel.FlatStyle = System.Windows.Forms.FlatStyle.System;
             this.btnCancel.Location = new System.Drawing.Point(360, 10);
             this.btnCancel.Name = "btnCancel";
