@@ -105,7 +105,6 @@ public class ToolBoxItem : RadioButton
 			if (base.BackColor != value)
 			{
 				base.BackColor = value;
-				RefreshColors();
 			}
 		}
 	}
