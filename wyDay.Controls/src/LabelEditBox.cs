@@ -87,13 +87,12 @@ namespace wyDay.Controls
 
                         break;
                     case WM_KEYDOWN:
-                        // 17 is the virtual-key code for Ctrl; the down and up messages track
-                        // whether it is held.
-                        if (m.WParam.ToInt32() == 17)
+                        // The down and up messages of the Ctrl key track whether it is held.
+                        if (m.WParam.ToInt32() == (int)Keys.ControlKey)
                             _ctrlDown = true;
                         break;
                     case WM_KEYUP:
-                        if (m.WParam.ToInt32() == 17)
+                        if (m.WParam.ToInt32() == (int)Keys.ControlKey)
                             _ctrlDown = false;
                         break;
                     case WM_PASTE:
@@ -149,20 +148,20 @@ namespace wyDay.Controls
                 
         public void SelectText(int StartIndex, int EndIndex)
         {
-            // 0xB1 is EM_SETSEL, selecting from StartIndex to EndIndex.
-            NativeMethods.SendMessage(Handle, 0xb1, StartIndex, EndIndex);
+            // EM_SETSEL selects from StartIndex to EndIndex.
+            NativeMethods.SendMessage(Handle, NativeMethods.EM_SETSEL, StartIndex, EndIndex);
         }
 
         public void SetSelectedText(string text)
         {
-            // 0xC2 is EM_REPLACESEL; a wParam of 1 lets the change be undone.
-            NativeMethods.SendMessage(Handle, 0xc2, 1, text);
+            // A wParam of 1 lets the change be undone.
+            NativeMethods.SendMessage(Handle, NativeMethods.EM_REPLACESEL, 1, text);
         }
 
         public void SetText(string text)
         {
-            // 0x0C is WM_SETTEXT, which replaces all of the text.
-            NativeMethods.SendMessage(Handle, 0x0C, 1, text);
+            // WM_SETTEXT replaces all of the text.
+            NativeMethods.SendMessage(Handle, NativeMethods.WM_SETTEXT, 1, text);
         }
 
         private void ShowErrorTooltip()

@@ -11,7 +11,7 @@ namespace wyDay.Controls
     internal static class NativeMethods
     {
         public const int WM_SETREDRAW = 0x000B;
-        const int WM_SETTEXT = 0x000C, EM_SETSEL = 0x00B1, EM_REPLACESEL = 0x00C2;
+        public const int WM_SETTEXT = 0x000C, EM_SETSEL = 0x00B1, EM_REPLACESEL = 0x00C2;
 
         static readonly bool isWindows = Environment.OSVersion.Platform == PlatformID.Win32NT;
 
