@@ -4,7 +4,6 @@ namespace wyDay.Controls
     using System.Collections.Generic;
     using System.ComponentModel;
     using System.Drawing;
-    using System.Runtime.CompilerServices;
     using System.Windows.Forms;
     using System.Drawing.Drawing2D;
 
@@ -267,20 +266,12 @@ namespace wyDay.Controls
     {
         private IContainer components;
         private Image m_NewTabImage = null;
-        private EventHandler NewTabClickEvent;
         private ContainerControl m_DefaultPage = null;
         private TabStripButton btnNewTab = null;
         
-        public event EventHandler NewTabClick
-        {
-            // Synchronized accessors lock on this instance.
-            [MethodImpl(MethodImplOptions.Synchronized)]
-            add { NewTabClickEvent += value; }
-            [MethodImpl(MethodImplOptions.Synchronized)]
-            remove { NewTabClickEvent -= value; }
-        }
+        public event EventHandler NewTabClick;
 
-        [DefaultValueAttribute(null)]
+        [DefaultValue(null)]
         public Image NewTabImage
         {
             get { return m_NewTabImage; }
@@ -368,7 +359,7 @@ namespace wyDay.Controls
         }
 
         private bool enableNewTabButton = true;
-        [DefaultValueAttribute(true)]
+        [DefaultValue(true)]
         public bool EnableNewTabButton
         {
             get { return enableNewTabButton; }
@@ -419,7 +410,7 @@ namespace wyDay.Controls
             btnAllTabs.Size = new Size(18,24);
             // BeforeContextShow fires before the menu is shown, so the menu is rebuilt first when
             // it is dirty.
-            btnAllTabs.BeforeContextShow += new EventHandler(btnAllTabs_Click);
+            btnAllTabs.BeforeContextShow += new EventHandler(btnAllTabs_BeforeContextShow);
 
             btnArrowEnd.BackImageLeft = new Bitmap(typeof(Tab), "tab-arrow-end-bkgnd-enabled.png");
             btnArrowEnd.BackImageLeftHover = new Bitmap(typeof(Tab), "tab-arrow-end-bkgnd-hover.png");
@@ -631,7 +622,7 @@ namespace wyDay.Controls
             if(temp.IsTextClipped)
                 toolTip.SetToolTip(temp, null);
 
-            if(temp.IsClosable == true)
+            if(temp.IsClosable)
             {
                 temp.TabClosing -= new TabChangeHandler(Tab_TabClosing);
                 toolTip.SetToolTip(temp.TabCloseButton, null);
@@ -699,7 +690,7 @@ namespace wyDay.Controls
             Tabs[itemIndex].Checked = true;
         }
 
-        private void btnAllTabs_Click(object sender, EventArgs e)
+        private void btnAllTabs_BeforeContextShow(object sender, EventArgs e)
         {
             // The menu is rebuilt lazily, just before it is shown, and only after Insert, Move,
             // CloseTab or a text change has marked it dirty.
@@ -820,8 +811,8 @@ namespace wyDay.Controls
 
         private void NewTab_Click(object sender, EventArgs e)
         {
-            if(NewTabClickEvent != null)
-                NewTabClickEvent(sender, e);
+            if(NewTabClick != null)
+                NewTabClick(sender, e);
         }
 
         protected override void OnPaint(PaintEventArgs pe)
