@@ -90,7 +90,7 @@ namespace wyDay.Controls
 			set { isTextClipped = value; }
 		}
 
-		public override System.String Text
+		public override string Text
 		{
 			get
 			{
