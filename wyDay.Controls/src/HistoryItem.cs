@@ -13,7 +13,6 @@ namespace wyDay.Controls
     /// </summary>
     public class HistoryItem : Button
     {
-        // Methods
         public HistoryItem()
         {
             Font = SystemFonts.MessageBoxFont;
