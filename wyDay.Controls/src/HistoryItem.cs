@@ -295,15 +295,15 @@ namespace wyDay.Controls
                 m_FilenameRect = new Rectangle(new Point(m_FileRect.Right, m_ModifiedRect.Bottom), TextRenderer.MeasureText(m_Filename, Font, new Size(Width - m_FileRect.Right, 1), textFlags));
             }
 
-            int height2 = 0;
+            int contentBottom = 0;
 
             if (ItemizedDescription)
-                height2 = Math.Max(m_FileRect.Bottom, m_FilenameRect.Bottom);
+                contentBottom = Math.Max(m_FileRect.Bottom, m_FilenameRect.Bottom);
             else
-                height2 = descripRect.Bottom;
+                contentBottom = descripRect.Bottom;
 
-            if (imageRect.Bottom > height2)
-                height2 = imageRect.Bottom;
+            if (imageRect.Bottom > contentBottom)
+                contentBottom = imageRect.Bottom;
 
             // shouldUpdateText is cleared while Height is set because the resulting OnSizeChanged
             // would otherwise call back into this method; it is set true afterwards so later
@@ -311,7 +311,7 @@ namespace wyDay.Controls
             shouldUpdateText = false;
             // Height becomes the lowest of the text block and the image, plus TopBotPad; with a
             // 48-pixel image the minimum is 14 + 14 + 48 = 76.
-            Height = TopBotPad + height2;
+            Height = TopBotPad + contentBottom;
             shouldUpdateText = true;
 
             // Gradients are rebuilt only when the inner area no longer matches the new height.
