@@ -58,7 +58,7 @@ namespace wyDay.Controls
             RefreshGradient();
         }
 
-        public Point Pointy
+        public Point HeightAndGradientHeight
         {
             // Returns the control height and the gradient area height together as a Point.
             get { return new Point(Height, rectBackGrad.Height); }
