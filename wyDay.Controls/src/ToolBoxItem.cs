@@ -129,7 +129,7 @@ public class ToolBoxItem : RadioButton
 
 	/// <summary>
 	/// This does nothing until AllowTextSizeUpdates is true. Until then textRectangle stays empty
-	/// and DrawForground draws no caption.
+	/// and DrawForeground draws no caption.
 	/// </summary>
 	void UpdateTextSize(string text)
 	{
@@ -348,7 +348,7 @@ public class ToolBoxItem : RadioButton
 		pe.Graphics.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.Low;
 
 		DrawBackground(pe.Graphics);
-		DrawForground(pe.Graphics);
+		DrawForeground(pe.Graphics);
 
 		// When the control is wider than the picture box plus a small gap, the focus rectangle
 		// surrounds the caption. Otherwise it surrounds the square picture box.
@@ -361,7 +361,7 @@ public class ToolBoxItem : RadioButton
 		}
 	}
 
-	void DrawForground(System.Drawing.Graphics graphics)
+	void DrawForeground(System.Drawing.Graphics graphics)
 	{
 		DrawImageContainer(graphics);
 		
