@@ -374,8 +374,8 @@ public class ToolBoxItem : RadioButton
 	{
 		// draw outline
 
-		GraphicsPath g1 = RoundRect(-1, 3, boxWidth+1, boxWidth, 3, 1);
-		GraphicsPath g2 = RoundRect(0, 4, boxWidth-1, boxWidth-2, 3, 1);
+		GraphicsPath outerPath = RoundRect(-1, 3, boxWidth+1, boxWidth, 3, 1);
+		GraphicsPath innerPath = RoundRect(0, 4, boxWidth-1, boxWidth-2, 3, 1);
 
 		if (Checked)
 		{
@@ -396,28 +396,28 @@ public class ToolBoxItem : RadioButton
 		{
 			if (isHovered)
 			{
-				graphics.DrawPath(insBorderHovSel, g2);
-				graphics.DrawPath(borderSelectHoverPen, g1);
+				graphics.DrawPath(insBorderHovSel, innerPath);
+				graphics.DrawPath(borderSelectHoverPen, outerPath);
 			}
 			else
 			{
-				graphics.DrawPath(insBorderNoHovSel, g2);
-				graphics.DrawPath(borderSelectPen, g1);
+				graphics.DrawPath(insBorderNoHovSel, innerPath);
+				graphics.DrawPath(borderSelectPen, outerPath);
 			}
 		}
 		else if (isHovered)
 		{
-			graphics.DrawPath(insBorderHov, g2);
-			graphics.DrawPath(borderHoverPen, g1);
+			graphics.DrawPath(insBorderHov, innerPath);
+			graphics.DrawPath(borderHoverPen, outerPath);
 		}
 		else
 		{
-			graphics.DrawPath(insBorderNoHov, g2);
-			graphics.DrawPath(borderNoHover, g1);
+			graphics.DrawPath(insBorderNoHov, innerPath);
+			graphics.DrawPath(borderNoHover, outerPath);
 		}
 
-		g1.Dispose();
-		g2.Dispose();
+		outerPath.Dispose();
+		innerPath.Dispose();
 
 		// reset smoothing
 		graphics.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.None;
