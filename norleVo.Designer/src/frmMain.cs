@@ -398,11 +398,11 @@ namespace norleVo.Designer
             if ((((FileFolderInfo)((TreeNode)e.Item).Tag).Type != FileFolderType.PredefinedFolder))
             {
                 ((TreeNode)e.Item).Collapse(true);
-                IsDraggingFiles(true);
+                SetDraggingFiles(true);
                 // DoDragDrop blocks until the drop finishes. Drag mode is turned on before it and
                 // off after it so selection changes during the drag are held back.
                 DoDragDrop(e.Item, DragDropEffects.Move);
-                IsDraggingFiles(false);
+                SetDraggingFiles(false);
             }
         }
         void treeFiles_DragEnter(object sender, DragEventArgs e)
@@ -411,12 +411,12 @@ namespace norleVo.Designer
             // is refused and drag mode is ended.
             if (e.Data.GetDataPresent(typeof(TreeNode)) || e.Data.GetDataPresent(DataFormats.FileDrop))
             {
-                IsDraggingFiles(true);
+                SetDraggingFiles(true);
                 e.Effect = DragDropEffects.Move;
             }
             else
             {
-                IsDraggingFiles(false);
+                SetDraggingFiles(false);
                 e.Effect = DragDropEffects.None;
             }
         }
@@ -561,14 +561,14 @@ namespace norleVo.Designer
                 }
             }
 
-            IsDraggingFiles(false);
+            SetDraggingFiles(false);
         }
         /// <summary>
         /// Turns drag mode on or off. Only the switch from dragging to not dragging re-runs the
         /// selection logic, because treeFiles_AfterSelect returns early while a drag is active.
         /// That leaves the side panels stale until the drag ends.
         /// </summary>
-        void IsDraggingFiles(bool isDragging)
+        void SetDraggingFiles(bool isDragging)
         {
             // A second call with false, such as from DragDrop and then again after DoDragDrop
             // returns in ItemDrag, finds isDraggingFiles already false and does not refresh twice.
