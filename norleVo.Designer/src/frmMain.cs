@@ -547,15 +547,15 @@ namespace norleVo.Designer
                         }
                     }
 
-                    List<UndoRedoInfo> umList = new List<UndoRedoInfo>();
+                    List<UndoRedoInfo> urInfos = new List<UndoRedoInfo>();
                     // The answer to the file-replace prompt is passed on to AddFolders, so one
                     // choice covers both files and folders in the same drop.
-                    ReplaceResult replaceFiles = AddFiles(targetNode, files, umList);
-                    AddFolders(targetNode, folders, umList, true, replaceFiles, ReplaceResult.Undefined);
+                    ReplaceResult replaceFiles = AddFiles(targetNode, files, urInfos);
+                    AddFolders(targetNode, folders, urInfos, true, replaceFiles, ReplaceResult.Undefined);
 
                     // All additions from one drop go in as a single undo step, so a single undo
                     // reverses the whole drop.
-                    CurrentProject.AddUndo(MultiFileUndoRedo(umList));
+                    CurrentProject.AddUndo(MultiFileUndoRedo(urInfos));
 
                     targetNode.Expand();
                 }
