@@ -575,7 +575,7 @@ namespace norleVo.Designer
             if ((!isDragging) && (isDragging != isDraggingFiles))
             {
                 isDraggingFiles = false;
-                //set FFTSplitBox & GUIElements based on SelectedNode
+                //refresh the file info fields based on SelectedNode
                 treeFiles_AfterSelect(null, new TreeViewEventArgs(treeFiles.SelectedNode));
             }
             else
