@@ -23,7 +23,7 @@ namespace norleVo.Designer
                                             {
                                                 Dock = DockStyle.Top,
                                                 Size = new Size(532, 30),
-                                                NewTabImage = (Image)Resources.new_version,
+                                                NewTabImage = Resources.new_version,
                                                 TabIndex = 32,
                                                 EnableNewTabButton = !IsLimitedFunctionality
                                             };
