@@ -3470,7 +3470,7 @@ namespace norleVo.Designer
             this.txtThemeName.Name = "txtThemeName";
             this.txtThemeName.Size = new System.Drawing.Size(164, 21);
             this.txtThemeName.TabIndex = 0;
-            this.txtThemeName.TextChanged += new System.EventHandler(this.txtTemplateName_TextChanged);
+            this.txtThemeName.TextChanged += new System.EventHandler(this.txtThemeName_TextChanged);
             // 
             // btnAddApplyTheme
             // 

@@ -768,7 +768,7 @@ namespace norleVo.Designer
             txtThemeName.Focus();
         }
 
-        void txtTemplateName_TextChanged(object sender, EventArgs e)
+        void txtThemeName_TextChanged(object sender, EventArgs e)
         {
             CurrentProject.EditingTheme.Name = txtThemeName.Text;
         }
