@@ -3794,7 +3794,7 @@ namespace norleVo.Designer
             this.ProjectsTabStrip.SelectedIndex = -1;
             this.ProjectsTabStrip.Size = new System.Drawing.Size(623, 30);
             this.ProjectsTabStrip.TabIndex = 3;
-            this.ProjectsTabStrip.TabClosing += new wyDay.Controls.TabChangeHandler(this.ProjectTabStrip_TabClosing);
+            this.ProjectsTabStrip.TabClosing += new wyDay.Controls.TabChangeHandler(this.ProjectsTabStrip_TabClosing);
             this.ProjectsTabStrip.SelectedIndexChanged += new wyDay.Controls.TabChangeHandler(this.ProjectsTabStrip_SelectedIndexChanged);
             // 
             // mnuRevision

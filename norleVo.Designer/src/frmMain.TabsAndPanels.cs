@@ -73,7 +73,7 @@ namespace norleVo.Designer
             revisionTSNeedsInvalidate = true;
         }
 
-        void ProjectTabStrip_TabClosing(object sender, TabEventArgs e)
+        void ProjectsTabStrip_TabClosing(object sender, TabEventArgs e)
         {
             if (Projects[e.ItemIndex - 1].IsDirty)
             {
