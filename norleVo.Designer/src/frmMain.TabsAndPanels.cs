@@ -225,12 +225,12 @@ namespace norleVo.Designer
                 CurrentProject.CurrentRevision = revNext;
 
 
-                ((Control)CurrentPanel).Parent.SetRedraw(false);
+                CurrentPanel.Parent.SetRedraw(false);
 
                 ProjectToFields();
 
-                ((Control)CurrentPanel).Parent.SetRedraw(true);
-                ((Control) CurrentPanel).Refresh();
+                CurrentPanel.Parent.SetRedraw(true);
+                CurrentPanel.Refresh();
 
                 if(revisionTSNeedsInvalidate)
                     RevisionsTabStrip.Refresh();
