@@ -47,7 +47,7 @@ namespace norleVo.Designer
         void BackupExistingNodes(string currBackupPath, TreeNode parentNode, Revision rev)
         {
             //add them last so the que doesn't get to convoluted
-            List<TreeNode> tempContFolders = new List<TreeNode>();
+            List<TreeNode> subFolders = new List<TreeNode>();
 
             foreach (TreeNode tn in parentNode.Nodes)
             {
@@ -63,12 +63,12 @@ namespace norleVo.Designer
                 }
                 else
                 {
-                    tempContFolders.Add(tn);
+                    subFolders.Add(tn);
                 }
             }
 
             //process folders
-            foreach (TreeNode tn in tempContFolders)
+            foreach (TreeNode tn in subFolders)
             {
                 BackupExistingNodes(currBackupPath + "\\" + tn.Text, tn, rev);
             }
@@ -81,14 +81,14 @@ namespace norleVo.Designer
 
             // The backup directory name is built from rev.Version. The version is set to the old
             // value for a moment to work out the old path, then put back.
-            string newBackupPath = rev.Version;
+            string newVersion = rev.Version;
             string newBackupDir = proj.AbsoluteFromRelative(proj.ParseText(proj.BackupDirectory, rev));
 
             rev.Version = oldVersion;
 
             string oldBackupDir = proj.AbsoluteFromRelative(proj.ParseText(proj.BackupDirectory, rev));
 
-            rev.Version = newBackupPath;
+            rev.Version = newVersion;
 
             rev.BackupQue.Add(new BackupInfo(oldBackupDir, newBackupDir, BackupAction.MoveFolder, rev));
 
