@@ -54,9 +54,7 @@ namespace norleVo.Designer
 
             txtFandF_Filename.Tag = info;
 
-            FileFolderType type = info.Type;
-
-            switch (type)
+            switch (info.Type)
             {
                 case FileFolderType.File:
                     btnRemoveFileFolder.Enabled = true;
