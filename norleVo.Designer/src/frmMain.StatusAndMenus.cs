@@ -438,7 +438,7 @@ namespace norleVo.Designer
         /// Successive edits to one text box share a single undo entry. Only the first edit records
         /// previousData.
         /// </summary>
-        void TextUndoRedo(TextBox textBox, string previousData, bool RevisionSpecific)
+        void TextUndoRedo(TextBox textBox, string previousData, bool revisionSpecific)
         {
             if (CurrentProject.CanAddToUndoRedo)
             {
@@ -446,7 +446,7 @@ namespace norleVo.Designer
 
                 //if last undo/redo is the same control, data, and group/subsection, then don't add to the undo/redo stack
                 if (CurrentProject.IsDirty && CurrentProject.CanUndo &&
-                    (RevisionSpecific && lastUndo.RevisionOn == CurrentRevision || !RevisionSpecific) && 
+                    (revisionSpecific && lastUndo.RevisionOn == CurrentRevision || !revisionSpecific) && 
                     (lastUndo.ReferenceControl == textBox))
                 {
                     // If the text is back to the value stored in the last entry, that entry is
@@ -462,7 +462,7 @@ namespace norleVo.Designer
 
                 // !IsDirty tells the entry whether the project was clean before this change.
                 lastUndo = new UndoRedoInfo(designerToolbox.SelectedGroupIndex, designerToolbox.SelectedItemIndex,
-                            RevisionSpecific? CurrentRevision : null, !CurrentProject.IsDirty, 
+                            revisionSpecific? CurrentRevision : null, !CurrentProject.IsDirty, 
                             textBox, previousData, textBox.SelectionStart);
                 CurrentProject.AddUndo(lastUndo);
             }
@@ -546,10 +546,10 @@ namespace norleVo.Designer
             /// </summary>
             int IComparer.Compare(Object x, Object y)
             {
-                FileFolderInfo FileNode1 = (FileFolderInfo)((TreeNode)x).Tag;
-                FileFolderInfo FileNode2 = (FileFolderInfo)((TreeNode)y).Tag;
+                FileFolderInfo info1 = (FileFolderInfo)((TreeNode)x).Tag;
+                FileFolderInfo info2 = (FileFolderInfo)((TreeNode)y).Tag;
 
-                return FileFolderInfo.Compare(FileNode1, FileNode2);
+                return FileFolderInfo.Compare(info1, info2);
             }
         }
     }
