@@ -89,7 +89,7 @@ namespace norleVo.Designer
             int thmIndex = settings.FindTheme(CurrentProject.ClientTheme);
             // One is added so that a language that is not found (-1) becomes 0. At build time 0
             // means no language file, and any other value n selects Languages[n-1].
-            int LangIndex = settings.FindLanguage(CurrentProject.Language) + 1;
+            int langIndex = settings.FindLanguage(CurrentProject.Language) + 1;
 
             // The theme is usable only when both its top and side image paths are set and the
             // files exist on disk.
@@ -155,7 +155,7 @@ namespace norleVo.Designer
                 string outputDir;
 
                 outputDir = CurrentProject.BuildClient(settings[thmIndex],
-                    LangIndex <= 0 ? null : settings.Languages[LangIndex - 1].FileLocation,
+                    langIndex <= 0 ? null : settings.Languages[langIndex - 1].FileLocation,
                     IsLimitedFunctionality);
 
 
@@ -535,8 +535,8 @@ namespace norleVo.Designer
                 return;
 
             //add the site to the list view
-            SiteType tempSiteType = (lstSiteMirrors == lstServerSiteMirrors) ? SiteType.ClientSite : SiteType.UpdateSite;
-            CurrentProject.AddSite(site, tempSiteType, lstSiteMirrors);
+            SiteType siteType = (lstSiteMirrors == lstServerSiteMirrors) ? SiteType.ClientSite : SiteType.UpdateSite;
+            CurrentProject.AddSite(site, siteType, lstSiteMirrors);
 
 
             //clear & focus the text box
@@ -569,8 +569,8 @@ namespace norleVo.Designer
             if (lstSiteMirrors.SelectedNode != null)
             {
                 //remove the site
-                SiteType tempSiteType = (lstSiteMirrors == lstServerSiteMirrors) ? SiteType.ClientSite : SiteType.UpdateSite;
-                CurrentProject.RemoveSite(lstSiteMirrors.SelectedNode, tempSiteType, lstSiteMirrors);
+                SiteType siteType = (lstSiteMirrors == lstServerSiteMirrors) ? SiteType.ClientSite : SiteType.UpdateSite;
+                CurrentProject.RemoveSite(lstSiteMirrors.SelectedNode, siteType, lstSiteMirrors);
 
                 //disable the remove button if needed
                 if (lstSiteMirrors.Nodes.Count == 0)
@@ -765,7 +765,7 @@ namespace norleVo.Designer
                 // The first node cannot move up, and it can move down only when other nodes exist.
                 if (TreeViewSites.SelectedNode.Index == 0) //top rule
                 {
-                    btnDownSite.Enabled = (TreeViewSites.Nodes.Count == 1) ? false : true;
+                    btnDownSite.Enabled = TreeViewSites.Nodes.Count != 1;
                     btnUpSite.Enabled = false;
                     btnRemoveSite.Enabled = true;
                 }
