@@ -51,8 +51,7 @@ namespace norleVo.Designer
                     mnuRemoveFile.Enabled = false;
                 }
 
-                Point p;
-                p = new Point(treeFiles.SelectedNode.Bounds.Left, treeFiles.SelectedNode.Bounds.Bottom);
+                Point p = new Point(treeFiles.SelectedNode.Bounds.Left, treeFiles.SelectedNode.Bounds.Bottom);
                 mnuTreeFiles.Show(treeFiles, p);
             }
 
@@ -206,13 +205,13 @@ namespace norleVo.Designer
             List<UndoRedoInfo> urInfos,bool AddSubUndoInfos, ref bool anyLeftBehind)
         {
             List<TreeNode> conflictNodes = new List<TreeNode>();
-            List<int> conflictIndicies = new List<int>();
+            List<int> conflictIndices = new List<int>();
 
             // how many conflicts?
             int numFileConflicts = 0;
             int totalConflicts = 0;
-            MovingConflicts(AddToNode, moving, ref conflictIndicies, ref conflictNodes, ref numFileConflicts);
-            totalConflicts = conflictIndicies.Count;
+            MovingConflicts(AddToNode, moving, ref conflictIndices, ref conflictNodes, ref numFileConflicts);
+            totalConflicts = conflictIndices.Count;
 
             int numFolderConflicts = totalConflicts - numFileConflicts;
 
@@ -230,12 +229,12 @@ namespace norleVo.Designer
                 rdFolder.DoForNextConflicts = true;
 
             // Nodes are only collected while the loop runs and are re-parented after it. Calling
-            // Remove here would shift moving.Nodes and break index i and conflictIndicies.
+            // Remove here would shift moving.Nodes and break index i and conflictIndices.
             for (int i = 0; i < moving.Nodes.Count; i++)
             {
                 bool addSubUndoInfos = AddSubUndoInfos;
 
-                if ((conflictIndicies.Count > 0 && conflictIndicies[0] == i))
+                if ((conflictIndices.Count > 0 && conflictIndices[0] == i))
                 {
                     if (((FileFolderInfo)moving.Nodes[i].Tag).Type == FileFolderType.File)
                     {
@@ -308,13 +307,13 @@ namespace norleVo.Designer
                             if (r == ReplaceResult.Replace)
                             {
                                 //move the files/folders in the folder
-                                bool noneLeft = false;
+                                bool anyLeftInSubFolder = false;
                                 // The recursion's ref flag reports whether anything stayed behind
                                 // in the sub-folder. The emptied sub-folder is only deleted when
                                 // it stayed false.
-                                MoveFileFolderNodes(conflictNodes[0], moving.Nodes[i], urInfos, addSubUndoInfos, ref noneLeft);
+                                MoveFileFolderNodes(conflictNodes[0], moving.Nodes[i], urInfos, addSubUndoInfos, ref anyLeftInSubFolder);
 
-                                if (noneLeft)
+                                if (anyLeftInSubFolder)
                                 {
                                     anyLeftBehind = true;
                                 }
@@ -343,7 +342,7 @@ namespace norleVo.Designer
                         numFolderConflicts--;
                     }
 
-                    conflictIndicies.RemoveAt(0);
+                    conflictIndices.RemoveAt(0);
                     conflictNodes.RemoveAt(0);
                 }
                 else
@@ -449,7 +448,7 @@ namespace norleVo.Designer
 
             //find the conflicting nodes
             List<TreeNode> conflictNodes = new List<TreeNode>();
-            List<int> conflictIndices = NumberOfConflicts(AddToNode, FileFolderType.File, ref paths, ref conflictNodes); ;
+            List<int> conflictIndices = FindConflicts(AddToNode, FileFolderType.File, ref paths, ref conflictNodes);
 
             //Add files that aren't already there
             FileFolderInfo newFile;
@@ -541,7 +540,7 @@ namespace norleVo.Designer
         /// element k of each list describes the same conflict. Callers rely on this pairing and
         /// consume both lists from the front.
         /// </summary>
-        List<int> NumberOfConflicts(TreeNode parentNode, FileFolderType type, ref List<string> paths, ref List<TreeNode> conflictNode)
+        List<int> FindConflicts(TreeNode parentNode, FileFolderType type, ref List<string> paths, ref List<TreeNode> conflictNode)
         {
             List<int> conflictIndices = new List<int>();
             string filename;
@@ -659,7 +658,7 @@ namespace norleVo.Designer
         {
             //find the conflicting nodes
             List<TreeNode> conflictNodes = new List<TreeNode>();
-            List<int> conflictIndices = NumberOfConflicts(AddToNode, FileFolderType.Folder, ref dirs, ref conflictNodes);
+            List<int> conflictIndices = FindConflicts(AddToNode, FileFolderType.Folder, ref dirs, ref conflictNodes);
 
             DirectoryInfo dirInfo;
             TreeNode tn;
@@ -975,7 +974,7 @@ namespace norleVo.Designer
         }
 
         /// <summary>
-        /// Walks up to the top-level ancestor. Only the fourth top-level node, at index 3, counts
+        /// Walks up to the top-level ancestor. Only the seventh top-level node, at index 6, counts
         /// as the temp folder.
         /// </summary>
         bool InTempFolder(TreeNode tn)
