@@ -209,11 +209,9 @@ namespace norleVo.Designer
 
             // how many conflicts?
             int numFileConflicts = 0;
-            int totalConflicts = 0;
             MovingConflicts(AddToNode, moving, ref conflictIndices, ref conflictNodes, ref numFileConflicts);
-            totalConflicts = conflictIndices.Count;
 
-            int numFolderConflicts = totalConflicts - numFileConflicts;
+            int numFolderConflicts = conflictIndices.Count - numFileConflicts;
 
             List<TreeNode> deleteNodes = new List<TreeNode>();
             List<TreeNode> addedNodesToDelete = new List<TreeNode>();
