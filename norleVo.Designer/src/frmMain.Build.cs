@@ -152,9 +152,7 @@ namespace norleVo.Designer
 
             try
             {
-                string outputDir;
-
-                outputDir = CurrentProject.BuildClient(settings[thmIndex],
+                string outputDir = CurrentProject.BuildClient(settings[thmIndex],
                     langIndex <= 0 ? null : settings.Languages[langIndex - 1].FileLocation,
                     IsLimitedFunctionality);
 
