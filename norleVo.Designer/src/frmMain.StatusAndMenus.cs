@@ -390,30 +390,30 @@ namespace norleVo.Designer
             {
                 // This mirrors undo. The entry is peeked before ExecuteRedo, and the view is moved
                 // to it first.
-                UndoRedoInfo undoInfo = (UndoRedoInfo)CurrentProject.RedoStack.Peek();
+                UndoRedoInfo redoInfo = (UndoRedoInfo)CurrentProject.RedoStack.Peek();
 
                 //select correct tab
-                if (undoInfo.subsection == -1)
+                if (redoInfo.subsection == -1)
                 {
                     if (designerToolbox.SelectedGroupIndex != 1) //if not revisions
-                        designerToolbox.Select(undoInfo.group, 0);//files/folders, gui screens, options 
+                        designerToolbox.Select(redoInfo.group, 0);//files/folders, gui screens, options 
                 }
                 else
-                    designerToolbox.Select(undoInfo.group, undoInfo.subsection);
+                    designerToolbox.Select(redoInfo.group, redoInfo.subsection);
 
                 //select correct revision
-                if (undoInfo.RevisionOn != null)
-                    RevisionsTabStrip.Select(undoInfo.RevisionOn.RevisionIndex);
+                if (redoInfo.RevisionOn != null)
+                    RevisionsTabStrip.Select(redoInfo.RevisionOn.RevisionIndex);
 
                 //if editing the registry on this revision
-                if (CurrentRevision.IsEditingRegistry && undoInfo.ReferenceControl == treeRegistry)
+                if (CurrentRevision.IsEditingRegistry && redoInfo.ReferenceControl == treeRegistry)
                     EndRegEdit();
 
                 CurrentProject.ExecuteRedo();
 
                 //special events for the files/folders
-                if (undoInfo.ReferenceControl == treeFiles)
-                    FillFFInfo(treeFiles.SelectedNode, (NodeTypeOfChange)undoInfo.TypeOfChange == NodeTypeOfChange.Rename);
+                if (redoInfo.ReferenceControl == treeFiles)
+                    FillFFInfo(treeFiles.SelectedNode, (NodeTypeOfChange)redoInfo.TypeOfChange == NodeTypeOfChange.Rename);
             }
         }
 
