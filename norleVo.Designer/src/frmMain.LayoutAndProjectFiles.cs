@@ -22,7 +22,7 @@ namespace norleVo.Designer
             if ((CurrentPanel == null) || (WindowState == FormWindowState.Minimized))
                 return;
 
-            switch (((Control)CurrentPanel).Name)
+            switch (CurrentPanel.Name)
             {
                 case "panGeneralInfo":
                     ResizeControlWidth(txtCompanyName, null, null, false, 11, 100);
@@ -285,8 +285,7 @@ namespace norleVo.Designer
         {
             // Works like the width-only version, and also sizes the height down to the parent's
             // bottom, less bottCtrl's height and BottomPad, never going below minHeight.
-            Rectangle p = control.Parent.ClientRectangle;
-            int newHeight = p.Height - control.Top;
+            int newHeight = control.Parent.ClientRectangle.Height - control.Top;
             int newWidth = control.Parent.ClientRectangle.Width - control.Left;
 
             if (RightSameAsLeftPad)
@@ -397,7 +396,7 @@ namespace norleVo.Designer
         /// <summary>
         /// Tries to open and show on frmMain the given file.
         /// </summary>
-        private void OpenProjectFile(string filename, bool addToProjectHistroy)
+        private void OpenProjectFile(string filename, bool addToProjectHistory)
         {
             if (!designerBeenSetup)
                 SetupDesigner();
@@ -420,7 +419,7 @@ namespace norleVo.Designer
                 Project newProj = new Project(imageListDocuments, treeRegistry, txtFTPPassword.PasswordChar, filename);
                 AddProject(newProj);
 
-                if (addToProjectHistroy)
+                if (addToProjectHistory)
                     ProjectHistoryList.AddHistory(
                              String.IsNullOrEmpty(Projects[Projects.Count - 1].ProductName) ?
                              "[Untitled project]"
