@@ -278,9 +278,7 @@ namespace norleVo.Designer
                 else
                     mnuExpandSubkey.Enabled = true;
 
-                Point p;
-                Rectangle rect = treeRegistry.SelectedNode.Bounds;
-                p = new Point(rect.Left, treeRegistry.SelectedNode.Bounds.Bottom);
+                Point p = new Point(treeRegistry.SelectedNode.Bounds.Left, treeRegistry.SelectedNode.Bounds.Bottom);
 
                 mnuRegistry.Show(treeRegistry, p);
             }
