@@ -296,7 +296,7 @@ namespace norleVo.Designer
                 txtErrorSelfUpdateT = this.txtErrorSelfUpdateT;
             #endregion
 
-            Rectangle DisplayRectangle = panTranslationFields.ClientRectangle;
+            Rectangle fieldsArea = panTranslationFields.ClientRectangle;
 
             //full width/(two columns)
             //-left and adjust to make room for scrollbar
@@ -316,7 +316,7 @@ namespace norleVo.Designer
             txtProcClose.Width = txtProcCloseT.Width = txtProcCloseAll.Width = txtProcCloseAllT.Width = txtProcCancel.Width = txtProcCancelT.Width =
             txtCheckingTitle.Width = txtCheckingTitleT.Width = txtCheckingSubtitle.Width = txtCheckingSubtitleT.Width = txtCheckingContent.Width = txtCheckingContentT.Width =
             txtUpdateInfoTitle.Width = txtUpdateInfoTitleT.Width = txtUpdateInfoSubtitle.Width = txtUpdateInfoSubtitleT.Width =
-                (DisplayRectangle.Width - txtCancelContent.Left * 2) / 2 - 2;
+                (fieldsArea.Width - txtCancelContent.Left * 2) / 2 - 2;
 
             // Every translation box starts 5 pixels right of the English column, measured from
             // txtLangNext.
