@@ -25,15 +25,15 @@ namespace norleVo.Designer
         public Control ReferenceControl;
         public object OtherData, Data, TypeOfChange;
 
-        public UndoRedoInfo(int group, int subsection, Revision RevisionOn, bool WasClean, Control ReferenceControl, object Data, object OtherData)
+        public UndoRedoInfo(int group, int subsection, Revision revisionOn, bool wasClean, Control referenceControl, object data, object otherData)
         {
             this.group = group;
             this.subsection = subsection;
-            this.RevisionOn = RevisionOn;
-            this.WasClean = WasClean;
-            this.ReferenceControl = ReferenceControl;
-            this.Data = Data;
-            this.OtherData = OtherData;
+            this.RevisionOn = revisionOn;
+            this.WasClean = wasClean;
+            this.ReferenceControl = referenceControl;
+            this.Data = data;
+            this.OtherData = otherData;
         }
     }
 
@@ -76,10 +76,10 @@ namespace norleVo.Designer
         /// Every root gets the same icon index, the one looked up for the ApplicationData folder
         /// path.
         /// </summary>
-        public Revision(Project ParentProject, int RevisionIndex)
+        public Revision(Project parentProject, int revisionIndex)
         {
-            this.ParentProject = ParentProject;
-            this.RevisionIndex = RevisionIndex;
+            this.ParentProject = parentProject;
+            this.RevisionIndex = revisionIndex;
 
             //Program_Base_Folder Node
             int imgIndex = ParentProject.ImageList.IconIndex(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), true);
@@ -396,10 +396,10 @@ namespace norleVo.Designer
 
         /// <summary>
         /// Adds regMod under its base key and subkey path, or replaces an equal change already
-        /// there. When a new node is inserted and DeleteNode is given, DeleteNode is removed in the
+        /// there. When a new node is inserted and deleteNode is given, deleteNode is removed in the
         /// same undo step.
         /// </summary>
-        public void AddRegistryMod(RegChange regMod, TreeNode DeleteNode, bool selectCreated)
+        public void AddRegistryMod(RegChange regMod, TreeNode deleteNode, bool selectCreated)
         {
             TreeNode regNode = new TreeNode();
             regNode.Text = RegChangeToPretty(regMod);
@@ -420,19 +420,19 @@ namespace norleVo.Designer
             List<UndoRedoInfo> urInfo = new List<UndoRedoInfo>();
 
             // CreateRegistryTree always adds exactly one entry to urInfo. So urInfo[0] exists
-            // below, and Count is above 1 only when DeleteNode was removed.
+            // below, and Count is above 1 only when deleteNode was removed.
             if (CreateRegistryTree(regTree, varTree, regNode, tnBasekey.Nodes, ref urInfo))
             {
                 //a registry node was sucessfully created
-                if (DeleteNode != null)
+                if (deleteNode != null)
                 {
                     // The parent is read before Remove, which detaches the node and clears its
                     // Parent.
-                    TreeNode parent = DeleteNode.Parent;
+                    TreeNode parent = deleteNode.Parent;
 
-                    urInfo.Add(RemoveRegistryUndoRedo((RegChange) DeleteNode.Tag));
+                    urInfo.Add(RemoveRegistryUndoRedo((RegChange) deleteNode.Tag));
 
-                    DeleteNode.Remove();
+                    deleteNode.Remove();
 
                     RemoveEmptyKeys(parent);
                 }
