@@ -356,38 +356,33 @@ namespace norleVo.Designer
         {
             // All registry steps use group 1, subsection 2 and RegistryTV as the reference
             // control.
-            var ur = new UndoRedoInfo(1, 2, this, !ParentProject.IsDirty, ParentProject.RegistryTV, reg, null)
+            return new UndoRedoInfo(1, 2, this, !ParentProject.IsDirty, ParentProject.RegistryTV, reg, null)
             {
                 TypeOfChange = NodeTypeOfChange.Add
             };
-            return ur;
         }
 
         private UndoRedoInfo RenameRegistryUndoRedo(RegChange regCurrent, RegChange regPrevious)
         {
             // Data is the new change and OtherData is the one it replaced.
-            var ur = new UndoRedoInfo(1, 2, this, !ParentProject.IsDirty, ParentProject.RegistryTV, regCurrent, regPrevious)
+            return new UndoRedoInfo(1, 2, this, !ParentProject.IsDirty, ParentProject.RegistryTV, regCurrent, regPrevious)
             {
                 TypeOfChange = NodeTypeOfChange.Rename
             };
-            return ur;
         }
 
         private UndoRedoInfo RemoveRegistryUndoRedo(RegChange reg)
         {
-            var ur = new UndoRedoInfo(1, 2, this, !ParentProject.IsDirty, ParentProject.RegistryTV, reg, null) {TypeOfChange = NodeTypeOfChange.Remove};
-            
-            return ur;
+            return new UndoRedoInfo(1, 2, this, !ParentProject.IsDirty, ParentProject.RegistryTV, reg, null) {TypeOfChange = NodeTypeOfChange.Remove};
         }
 
         private UndoRedoInfo MultiFileUndoRedo(List<UndoRedoInfo> urInfos)
         {
             // Data is the list of combined steps, so one undo reverts all of them.
-            var ur = new UndoRedoInfo(1, 2, this, !ParentProject.IsDirty, ParentProject.RegistryTV, urInfos, null)
+            return new UndoRedoInfo(1, 2, this, !ParentProject.IsDirty, ParentProject.RegistryTV, urInfos, null)
             {
                 TypeOfChange = NodeTypeOfChange.Rename
             };
-            return ur;
         }
 
         #endregion
