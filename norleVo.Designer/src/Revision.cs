@@ -376,7 +376,7 @@ namespace norleVo.Designer
             return new UndoRedoInfo(1, 2, this, !ParentProject.IsDirty, ParentProject.RegistryTV, reg, null) {TypeOfChange = NodeTypeOfChange.Remove};
         }
 
-        private UndoRedoInfo MultiFileUndoRedo(List<UndoRedoInfo> urInfos)
+        private UndoRedoInfo MultiRegistryUndoRedo(List<UndoRedoInfo> urInfos)
         {
             // Data is the list of combined steps, so one undo reverts all of them.
             return new UndoRedoInfo(1, 2, this, !ParentProject.IsDirty, ParentProject.RegistryTV, urInfos, null)
@@ -442,7 +442,7 @@ namespace norleVo.Designer
                 // Undo is recorded only when selectCreated is true. Calls with false record
                 // nothing.
                 if (ParentProject.CanAddToUndoRedo)
-                    ParentProject.AddUndo(urInfo.Count > 1 ? MultiFileUndoRedo(urInfo) : urInfo[0]);
+                    ParentProject.AddUndo(urInfo.Count > 1 ? MultiRegistryUndoRedo(urInfo) : urInfo[0]);
             }
         }
 
