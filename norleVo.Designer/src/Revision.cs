@@ -150,34 +150,33 @@ namespace norleVo.Designer
         /// </summary>
         public void LoadFileStructure(Stream fs, TreeNode tn)
         {
-            //end of children
-            byte stop = (byte)fs.ReadByte();
-            TreeNode tInfo = null;
+            byte marker = (byte)fs.ReadByte();
+            TreeNode child = null;
             // The marker byte is read before the loop and again at its end, so each test sees the
             // marker of the next entry.
-            while (!ReadFiles.ReachedEndByte(fs, stop, 143))
+            while (!ReadFiles.ReachedEndByte(fs, marker, 143))
             {
-                switch (stop)
+                switch (marker)
                 {
                     case 138://ID - start of a 'file'
-                        tInfo = AddFileObjectInfo(tn, FileFolderInfo.LoadFromStream(fs));
+                        child = AddFileObjectInfo(tn, FileFolderInfo.LoadFromStream(fs));
 
-                        if (((FileFolderInfo)tInfo.Tag).IsSelected)
+                        if (((FileFolderInfo)child.Tag).IsSelected)
                         {
-                            SelectedFilesFolder = tInfo;
+                            SelectedFilesFolder = child;
                         }
                         break;
                     case 139://ID - start of a 'folder'
-                        tInfo = AddFileObjectInfo(tn, FileFolderInfo.LoadFromStream(fs));
+                        child = AddFileObjectInfo(tn, FileFolderInfo.LoadFromStream(fs));
 
-                        if (((FileFolderInfo)tInfo.Tag).IsSelected)
+                        if (((FileFolderInfo)child.Tag).IsSelected)
                         {
-                            SelectedFilesFolder = tInfo;
+                            SelectedFilesFolder = child;
                         }
 
                         // A folder record is followed by its own child block. The recursion
                         // consumes that block, up to its 143, before this level reads on.
-                        LoadFileStructure(fs, tInfo);
+                        LoadFileStructure(fs, child);
                         break;
                     // Markers 73 and 80 are only written for root nodes, because a root's state is
                     // not held in any FileFolderInfo record.
@@ -195,11 +194,11 @@ namespace norleVo.Designer
                         break;
                     // Skipping unknown markers lets files written with extra fields still load.
                     default://skips past unknown fields
-                        ReadFiles.SkipField(fs, stop);
+                        ReadFiles.SkipField(fs, marker);
                         break;
                 }
 
-                stop = (byte)fs.ReadByte();
+                marker = (byte)fs.ReadByte();
             }
             // Only the top call expands descendants, and only once the whole subtree exists, using
             // the IsExpanded flag stored in each FileFolderInfo.
