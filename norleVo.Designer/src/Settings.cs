@@ -207,16 +207,16 @@ namespace norleVo.Designer
         /// Returns 0 for an empty name or when nothing matches, and never -1. Callers therefore
         /// land on the first theme.
         /// </summary>
-        public int FindTheme(string ThemeName)
+        public int FindTheme(string themeName)
         {
-            if (string.IsNullOrEmpty(ThemeName))
+            if (string.IsNullOrEmpty(themeName))
                 return 0;
 
-            ThemeName = ThemeName.Trim();
+            themeName = themeName.Trim();
 
             for (int i = 0; i < m_Themes.Count; i++)
             {
-                if (string.Compare(m_Themes[i].Name.Trim(), ThemeName, true) == 0)
+                if (string.Compare(m_Themes[i].Name.Trim(), themeName, true) == 0)
                     return i;
             }
 
@@ -232,11 +232,11 @@ namespace norleVo.Designer
         /// Returns -1 when nothing matches, unlike FindTheme. It calls EnglishName.Equals, so each
         /// language in the list needs a non-null EnglishName.
         /// </summary>
-        public int FindLanguage(string EnglishName)
+        public int FindLanguage(string englishName)
         {
             for (int i = 0; i < m_Languages.Count; i++)
             {
-                if (m_Languages[i].EnglishName.Equals(EnglishName, StringComparison.InvariantCultureIgnoreCase))
+                if (m_Languages[i].EnglishName.Equals(englishName, StringComparison.InvariantCultureIgnoreCase))
                     return i;
             }
 
