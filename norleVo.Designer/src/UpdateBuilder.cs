@@ -274,7 +274,6 @@ namespace norleVo.Designer
         long GetAdler32(string fileName)
         {
             Adler32 zCheckSum = new Adler32();
-            int sourceBytes = 0;
             zCheckSum.Reset();
 
             int count;
@@ -287,7 +286,6 @@ namespace norleVo.Designer
                 do
                 {
                     count = zSrcStream.Read(buffer, 0, buffer.Length);
-                    sourceBytes += count;
                     zCheckSum.Update(new ArraySegment<byte>(buffer, 0, count));
 
                 } while (!canceled && count > 0);
