@@ -389,15 +389,15 @@ namespace norleVo.Designer
         /// </summary>
         private void CleanseAddReg(RegChange reg, int index)
         {
-            RegChange test = (RegChange)reg.Clone();
+            RegChange sample = (RegChange)reg.Clone();
 
             //remove data from one reg key from each basekey
-            test.ValueName = "a";
-            test.ValueData = "b";
-            test.RegValueKind = Microsoft.Win32.RegistryValueKind.String;
-            test.RegOperation = RegOperations.CreateValue;
+            sample.ValueName = "a";
+            sample.ValueData = "b";
+            sample.RegValueKind = Microsoft.Win32.RegistryValueKind.String;
+            sample.RegOperation = RegOperations.CreateValue;
 
-            m_ServerUpdateInfo.VersionChoices[index].RegChanges.Add(test);
+            m_ServerUpdateInfo.VersionChoices[index].RegChanges.Add(sample);
         }
 
         public string ServerFilename
