@@ -227,13 +227,13 @@ namespace norleVo.Designer
                     
                     // The compressed form is a zip with one entry named "0". That file is first
                     // written plain into TempDirectory, which is deleted at the end of the build.
-                    using (ZipOutputStream fs = new ZipOutputStream(File.Create(m_ServerFilename)))
+                    using (ZipOutputStream zipStream = new ZipOutputStream(File.Create(m_ServerFilename)))
                     {
-                        fs.SetLevel(9); //set compression rate
+                        zipStream.SetLevel(9); //set compression rate
 
                         ZipEntry newEntry = new ZipEntry("0");
 
-                        fs.PutNextEntry(newEntry);
+                        zipStream.PutNextEntry(newEntry);
 
                         byte[] buffer = new byte[4096];
 
@@ -244,14 +244,14 @@ namespace norleVo.Designer
                             {
                                 sourceBytes = f.Read(buffer, 0, buffer.Length);
 
-                                fs.Write(buffer, 0, sourceBytes);
+                                zipStream.Write(buffer, 0, sourceBytes);
 
                             } while (sourceBytes > 0);
                         }
 
-                        fs.Finish();
+                        zipStream.Finish();
 
-                        fs.Close();
+                        zipStream.Close();
                     }
                 }
                 else
