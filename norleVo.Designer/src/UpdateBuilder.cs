@@ -316,7 +316,7 @@ namespace norleVo.Designer
                         if (!ud.UpdateFiles[j].DeleteFile && ext == ".exe" &&
                             (ud.UpdateFiles[j].RelativePath.Substring(0, 4) != "temp"))
                         {
-                            //check for duplicate AllFiles
+                            //check for duplicate files
                             if (filesChecker.Contains(ud.UpdateFiles[j].RelativePath))
                                 continue;
                             
