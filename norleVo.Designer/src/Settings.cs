@@ -456,7 +456,7 @@ namespace norleVo.Designer
         {
             #region build xmlTemplate locations
             string xmlLocation = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Templates\\ImageTemplates.xml");
-            string xmlLocation2 = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "norleVo\\ImageTemplates.xml");
+            string userXmlLocation = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "norleVo\\ImageTemplates.xml");
             #endregion
 
             #region load default templates
@@ -482,7 +482,7 @@ namespace norleVo.Designer
             #region load user templates
             try
             {
-                reader = new XmlTextReader(xmlLocation2);
+                reader = new XmlTextReader(userXmlLocation);
                 reader.XmlResolver = null;
                 ReadTemplateFile(reader, userThemes, true);
             }
@@ -530,7 +530,7 @@ namespace norleVo.Designer
                 if (i < m_Themes.Count - userThemes.Count)  //default templates
                     RelativeToAbsolute(i, Path.GetDirectoryName(xmlLocation));
                 else    //user templates
-                    RelativeToAbsolute(i, Path.GetDirectoryName(xmlLocation2));
+                    RelativeToAbsolute(i, Path.GetDirectoryName(userXmlLocation));
             }
             #endregion
         }
@@ -542,15 +542,15 @@ namespace norleVo.Designer
         public void LoadLanguages()
         {
             string langLocation = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Languages\\");
-            string langLocation2 = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "norleVo\\Languages\\");
+            string userLangLocation = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "norleVo\\Languages\\");
             List<string> defaultLangFiles = new List<string>();
             List<string> userLangFiles = new List<string>();
 
             if (Directory.Exists(langLocation))
                 defaultLangFiles.AddRange(Directory.GetFiles(langLocation, "*.xml", SearchOption.TopDirectoryOnly));
 
-            if (Directory.Exists(langLocation2))
-                userLangFiles.AddRange(Directory.GetFiles(langLocation2, "*.xml", SearchOption.TopDirectoryOnly));
+            if (Directory.Exists(userLangLocation))
+                userLangFiles.AddRange(Directory.GetFiles(userLangLocation, "*.xml", SearchOption.TopDirectoryOnly));
 
             foreach (string s in defaultLangFiles)
             {
