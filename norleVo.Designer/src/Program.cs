@@ -2,10 +2,7 @@ namespace norleVo.Designer
 {
     using System;
     using System.Threading;
-    using System.Runtime;
     using System.Windows.Forms;
-
-    using norleVo.Common;
 
     static class Program
     {
