@@ -151,23 +151,23 @@ namespace norleVo.Designer
                 return;
             }
 
-            Sender.BeginInvoke(SenderDelegate, 100, true, 0); //(obj, 100percent, done, [void])
+            Sender.BeginInvoke(SenderDelegate, 100, true, BackupError.NoErrors);
         }
 
         public void FinalizeBackup()
         {
             bool projectChanged = false;
 
-            //for any file changes when an error occurred make the orginal versions as the current FileInfos
+            //for any file changes when an error occurred make the original versions as the current FileInfos
 
             foreach (BackupInfo fInfo in BackupInfos)
             {
                 // Only items that failed have their path change undone.
-                if (fInfo.ErrorOccurred != 0)
+                if (fInfo.ErrorOccurred != BackupError.NoErrors)
                 {
                     // This is an exact type match, so a subclass of FileFolderInfo is not reset.
                     // Clearing BackupCompletePath stops the info pointing at a backup that failed.
-                    if (fInfo.ExtraData != null && fInfo.ExtraData.GetType() == typeof(FileFolderInfo)) //verify casting works
+                    if (fInfo.ExtraData != null && fInfo.ExtraData.GetType() == typeof(FileFolderInfo))
                     {
                         projectChanged = true;
                         ((FileFolderInfo)fInfo.ExtraData).BackupCompletePath = null;

@@ -21,8 +21,8 @@ namespace norleVo.Designer
     }
 
     /// <summary>
-    /// The failures of one backup run, combined with |. NoErrors (0) is also what BackupFiles
-    /// sends as the literal 0.
+    /// The failures of one backup run, combined with |. NoErrors (0) is what BackupFiles sends
+    /// when nothing failed.
     /// </summary>
     [Flags]
     public enum BackupError
