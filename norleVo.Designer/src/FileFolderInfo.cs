@@ -129,11 +129,11 @@ namespace norleVo.Designer
 
             // ReadByte returns -1 at end of stream, which the byte cast turns into 255; the stop
             // test is left to ReachedEndByte.
-            for(byte le = (byte)fs.ReadByte() ;
-                !ReadFiles.ReachedEndByte(fs, le, 154) && le != 155;
-                le = (byte)fs.ReadByte()) //read starting byte
+            for(byte b = (byte)fs.ReadByte() ;
+                !ReadFiles.ReachedEndByte(fs, b, 154) && b != 155;
+                b = (byte)fs.ReadByte()) //read starting byte
             {
-                switch (le)
+                switch (b)
                 {
                     // Older streams store the type as its enum name, matched without regard to
                     // case; an unknown name makes Enum.Parse throw.
@@ -180,7 +180,7 @@ namespace norleVo.Designer
                     default:
                         // Skipping unknown tags keeps the loop aligned with the next field instead
                         // of reading data bytes as tags.
-                        ReadFiles.SkipField(fs, le);
+                        ReadFiles.SkipField(fs, b);
                         break;
                 }
             }
