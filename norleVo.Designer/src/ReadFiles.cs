@@ -23,9 +23,9 @@ namespace norleVo.Common
         /// Steps over the value of a field the caller does not know. Bytes from 128 up are bare
         /// record markers with no value, so nothing is read for them.
         /// </summary>
-        public static void SkipField(Stream fs, byte fieldType)
+        public static void SkipField(Stream fs, byte tag)
         {
-            if (fieldType < 128)
+            if (tag < 128)
                 ReadField(fs);
         }
 

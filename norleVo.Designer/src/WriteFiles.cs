@@ -11,42 +11,42 @@ namespace norleVo.Common
     /// </summary>
     public static class WriteFiles
     {
-        public static void WriteBool(Stream fs, byte flag, bool val)
+        public static void WriteBool(Stream fs, byte tag, bool val)
         {
-            WriteField(fs, flag, BitConverter.GetBytes(val));
+            WriteField(fs, tag, BitConverter.GetBytes(val));
         }
 
-        public static void WriteInt(Stream fs, byte flag, int val)
+        public static void WriteInt(Stream fs, byte tag, int val)
         {
-            WriteField(fs, flag, BitConverter.GetBytes(val));
+            WriteField(fs, tag, BitConverter.GetBytes(val));
         }
 
-        public static void WriteLong(Stream fs, byte flag, long val)
+        public static void WriteLong(Stream fs, byte tag, long val)
         {
-            WriteField(fs, flag, BitConverter.GetBytes(val));
+            WriteField(fs, tag, BitConverter.GetBytes(val));
         }
 
         /// <summary>
         /// UTF-8 text. A null string is written as an empty one.
         /// </summary>
-        public static void WriteString(Stream fs, byte flag, string val)
+        public static void WriteString(Stream fs, byte tag, string val)
         {
-            WriteField(fs, flag, Encoding.UTF8.GetBytes(val ?? ""));
+            WriteField(fs, tag, Encoding.UTF8.GetBytes(val ?? ""));
         }
 
-        public static void WriteDateTime(Stream fs, byte flag, DateTime val)
+        public static void WriteDateTime(Stream fs, byte tag, DateTime val)
         {
-            WriteField(fs, flag, BitConverter.GetBytes(val.ToBinary()));
+            WriteField(fs, tag, BitConverter.GetBytes(val.ToBinary()));
         }
 
-        public static void WriteByteArray(Stream fs, byte flag, byte[] val)
+        public static void WriteByteArray(Stream fs, byte tag, byte[] val)
         {
-            WriteField(fs, flag, val);
+            WriteField(fs, tag, val);
         }
 
-        static void WriteField(Stream fs, byte flag, byte[] val)
+        static void WriteField(Stream fs, byte tag, byte[] val)
         {
-            fs.WriteByte(flag);
+            fs.WriteByte(tag);
             fs.Write(BitConverter.GetBytes(val.Length), 0, 4);
             fs.Write(val, 0, val.Length);
         }
