@@ -1,6 +1,6 @@
 /* Stand-in for DeltaCompress.dll, the native binary-patch encoder the designer's UpdateBuilder
  * calls through DllImport("DeltaCompress.dll"). It writes a real patch from the old file to the
- * new file by running Debian's xdelta3 ("xdelta3 -e -s old new dest"). Mono loads it as
+ * new file by running Debian's xdelta3 ("xdelta3 -e -f -s old new dest"). Mono loads it as
  * libDeltaCompress.so from the designer's folder. */
 #include <signal.h>
 #include <stdio.h>
