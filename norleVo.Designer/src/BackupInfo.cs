@@ -15,7 +15,7 @@ namespace norleVo.Designer
         //optional info
         public object ExtraData;
 
-        //what kind of error occured, for the error dialog
+        //what kind of error occurred, for the error dialog
         public BackupError ErrorOccurred;
 
         /// <summary>
