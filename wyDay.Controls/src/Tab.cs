@@ -132,7 +132,7 @@ namespace wyDay.Controls
 				isTextClipped = false;
 
 			// Past 250 the tab is held at 250 and the text box shrinks to 232, or 216 when
-			// closable. EndEllipsis in DrawForground then trims the caption.
+			// closable. EndEllipsis in DrawForeground then trims the caption.
 			if (TabWidth > MaxWidth)
 			{
 				Width = MaxWidth;
@@ -325,13 +325,13 @@ namespace wyDay.Controls
 			DrawBackground(pe.Graphics);
 			DrawTabFace(pe.Graphics);
 
-			DrawForground(pe.Graphics);
+			DrawForeground(pe.Graphics);
 
 			if (Focused)
 				ControlPaint.DrawFocusRectangle(pe.Graphics, Rectangle.Inflate(textRectangle, 1, 1));
 		}
 
-		private void DrawForground(Graphics graphics)
+		private void DrawForeground(Graphics graphics)
 		{
 			if (Checked)
 			{
