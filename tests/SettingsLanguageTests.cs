@@ -39,7 +39,7 @@ public class SettingsLanguageTests : IDisposable
             DesignerToolboxCollapsed = true, ProxyType = ProxyType.NoProxy, ProxyAddress = "proxy", ProxyPort = 8080,
             ProxyBypassForLocal = true, DesignerUpdate = UpdateType.OnlyCheck, ErrorWindowSize = new Size(300, 200)
         };
-        s.History.Add(new ProjectHistory("") { FullDirectory = "/p/a.wyp", DateModified = new DateTime(2020, 1, 2, 3, 4, 5) });
+        s.History.Add(new ProjectHistory("") { FullPath = "/p/a.wyp", DateModified = new DateTime(2020, 1, 2, 3, 4, 5) });
         s.SaveSettings();
 
         var t = new Settings();
@@ -48,7 +48,7 @@ public class SettingsLanguageTests : IDisposable
         Assert.Equal(new object[] { new Size(800, 600), true, new Point(10, 20), FormWindowState.Maximized, true, ProxyType.NoProxy, "proxy", 8080, true, UpdateType.OnlyCheck, new Size(300, 200) },
             new object[] { t.WindowSize, t.WindowPositionSet, t.WindowPosition, t.WindowState, t.DesignerToolboxCollapsed, t.ProxyType, t.ProxyAddress, t.ProxyPort, t.ProxyBypassForLocal, t.DesignerUpdate, t.ErrorWindowSize });
         Assert.Equal(new object[] { "[Untitled project]", "/p/a.wyp", new DateTime(2020, 1, 2, 3, 4, 5) },
-            new object[] { t.History[0].Title, t.History[0].FullDirectory, t.History[0].DateModified });
+            new object[] { t.History[0].Title, t.History[0].FullPath, t.History[0].DateModified });
         Assert.Null(WebRequest.DefaultWebProxy);
     }
 

@@ -19,7 +19,7 @@ public class ToolboxHistoryTests
 
     static ProjectHistory Entry(string title, string file)
     {
-        return new ProjectHistory(title) { FullDirectory = file, DateModified = new DateTime(2009, 5, 1) };
+        return new ProjectHistory(title) { FullPath = file, DateModified = new DateTime(2009, 5, 1) };
     }
 
     [Fact]
@@ -38,7 +38,7 @@ public class ToolboxHistoryTests
             Assert.Equal(2, list.Controls.OfType<HistoryItem>().Count());
 
             list.RemoveHistory(@"C:\b.wyp");
-            Assert.Equal(new[] { @"c:\A.wyp" }, history.Select(h => h.FullDirectory));
+            Assert.Equal(new[] { @"c:\A.wyp" }, history.Select(h => h.FullPath));
             Assert.Single(list.Controls.OfType<HistoryItem>());
         }
     }

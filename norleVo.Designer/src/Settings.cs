@@ -373,7 +373,7 @@ namespace norleVo.Designer
                 else
                     WriteFiles.WriteString(fs, 65, ph.Title);
 
-                WriteFiles.WriteString(fs, 66, ph.FullDirectory);
+                WriteFiles.WriteString(fs, 66, ph.FullPath);
                 WriteFiles.WriteDateTime(fs, 67, ph.DateModified);
 
                 // Byte 137 follows each history entry. On load it is not a handled tag and goes to
@@ -750,7 +750,7 @@ namespace norleVo.Designer
                         currentHistory++;
                         break;
                     case 66:
-                        History[currentHistory].FullDirectory = ReadFiles.ReadString(fs);
+                        History[currentHistory].FullPath = ReadFiles.ReadString(fs);
                         break;
                     case 67:
                         History[currentHistory].DateModified = ReadFiles.ReadDateTime(fs);

@@ -377,7 +377,7 @@ namespace norleVo.Designer
 
         void ProjectHistoryList_HistoryClicked(object sender, ProjectHistory p)
         {
-            OpenProjectFile(p.FullDirectory, false);
+            OpenProjectFile(p.FullPath, false);
         }
 
         private void OpenProject_Click(object sender, EventArgs e)

@@ -15,7 +15,7 @@ namespace wyDay.Controls
     public class ProjectHistory
     {
         public string Title;
-        public string FullDirectory;
+        public string FullPath;
         public DateTime DateModified;
 
         public ProjectHistory(string title)
@@ -120,7 +120,7 @@ namespace wyDay.Controls
             RemoveEntry(filename);
 
             ProjectHistory ph = new ProjectHistory(title);
-            ph.FullDirectory = filename;
+            ph.FullPath = filename;
             ph.DateModified = dateModified;
 
             m_History.Insert(0, ph);
@@ -148,7 +148,7 @@ namespace wyDay.Controls
             // paths are compared as Windows compares them, ignoring case
             for (int i = 0; i < m_History.Count; i++)
             {
-                if (string.Equals(m_History[i].FullDirectory, filename, StringComparison.OrdinalIgnoreCase))
+                if (string.Equals(m_History[i].FullPath, filename, StringComparison.OrdinalIgnoreCase))
                 {
                     m_History.RemoveAt(i);
                     historyItems[i].Dispose();
@@ -165,7 +165,7 @@ namespace wyDay.Controls
             item.ItemizedDescription = true;
             item.TitleText = ph.Title;
             item.DateModified = ph.DateModified.ToString("g");
-            item.FileName = ph.FullDirectory;
+            item.FileName = ph.FullPath;
             item.Image = m_ProjectImage;
             item.Width = ClientSize.Width - 2 * SidePadding;
 
